@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class BunkerEnemyTrinchera : MonoBehaviour {
+
+	public GameObject enemyTrinchera;
+	public GameObject enemyTrincheraUp;
+	private bool muerto;
+
+	void Awake(){
+		muerto = false;
+	}
+
+	void OnTriggerEnter2D(Collider2D other){
+
+		if(other.tag == "Player" && muerto == false){
+			enemyTrinchera.SetActive(false);
+			Invoke("ActivarEnemyUp", 0.2f);
+		}
+	}
+
+	void ActivarEnemyUp(){
+		enemyTrincheraUp.SetActive(true);
+	}
+
+	void OnTriggerExit2D(Collider2D other){
+		if(other.tag == "Player" && muerto == false){
+			enemyTrincheraUp.SetActive(false);
+			Invoke("ActivarEnemy", 0.2f);
+		}
+	}
+
+	void ActivarEnemy(){
+		enemyTrinchera.SetActive(true);
+	}
+
+	void EnemyMuerto(){
+		muerto = true;
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class CambiarTag : MonoBehaviour {
+
+	void Cambiar(){
+
+		tag = "Finish";	
+
+	}
+	
+	void PermisoGranada(){
+	}
+}

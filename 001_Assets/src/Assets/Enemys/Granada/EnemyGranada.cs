@@ -1,0 +1,178 @@
+using UnityEngine;
+
+public class EnemyGranada : MonoBehaviour
+{
+	public float speed = 2.5f;	
+	public Transform target;	
+	Vector3 Direccion;
+	private Animator animador;	
+	private float distan;	
+	private GameObject ondaExpanviva;
+	private bool activarOnda;
+	private bool hecho;
+	public AudioSource explosionAudio;
+	private float opcion2;
+	public PolygonCollider2D colider;
+	private bool water;
+	
+	
+	public Transform player;
+	
+	
+	void Awake ()
+	{
+		target.parent = null;		
+		player = GameObject.FindWithTag ("Player").transform;
+			
+			
+				
+		animador = GetComponent<Animator> ();
+		Invoke ("MarcarVelocidad", 0.05f);
+		int opcion = Random.Range (0, 4);
+		opcion2 = opcion;
+		animador.SetFloat ("valor", opcion2);
+		activarOnda = false;
+		ondaExpanviva = transform.GetChild (0).gameObject;
+		water = false;
+		target.position = new Vector3(player.position.x, player.position.y, 0);
+	}
+	
+		
+	
+	
+	void renderizar ()
+	{
+		GetComponent<SpriteRenderer> ().enabled = true;
+	}
+	
+	void Update ()
+	{		
+		//PASO LA GRANADA HASTA LA POSICION DEL OBJETIVO GRANADA
+		if (!hecho) {
+			if (Vector2.Distance (transform.position, target.position) > 0.05f) {	
+				transform.position = Vector2.MoveTowards (transform.position, target.position, Time.deltaTime * speed);	
+			} else if (!activarOnda) {	
+				if (!water) {
+					animador.SetBool ("explosion", true);
+				}					
+				if (!explosionAudio.isPlaying) {
+					explosionAudio.Play ();
+				}
+				ActivarOndaExpansiva ();
+				Invoke ("GranadaLayerLow", 1.5f);
+				activarOnda = true;
+			}
+
+			if (Vector2.Distance (transform.position, target.position) < 0.1f) {
+				colider.enabled = true;
+				if (!water) {
+					animador.SetBool ("empty", false);
+				}
+			}	
+		}
+	}
+	
+	void	GranadaLayerLow ()
+	{
+		GetComponent<SpriteRenderer> ().sortingOrder = 2;
+	}	
+		
+	void ActivarOndaExpansiva ()
+	{
+		hecho = true;
+		Invoke ("OndaExpansiva", 0.2f);
+		Destroy (target.gameObject, 1f);
+	}
+
+	void OndaExpansiva ()
+	{		
+		ondaExpanviva.SetActive (true);
+	}
+	
+	
+	void MarcarVelocidad ()
+	{
+		Disparar ();
+	}
+	
+	void Disparar ()
+	{
+		float distan = Vector2.Distance (transform.position, target.position);
+		if (distan <= 0.5f) {
+			animador.SetBool ("1", true);
+		} else if (distan > 0.5f && distan < 1f) {
+			animador.SetBool ("2", true);
+		} else if (distan >= 1f && distan < 1.5f) {
+			animador.SetBool ("3", true);
+		} else if (distan >= 1.5f && distan < 2f) {
+			animador.SetBool ("4", true);
+		} else if (distan >= 2f && distan < 2.5f) {
+			animador.SetBool ("5", true);
+		} else if (distan >= 2.5f && distan < 3f) {
+			animador.SetBool ("6", true);
+		} else if (distan >= 3f && distan < 3.5f) {
+			animador.SetBool ("7", true);
+		} else if (distan >= 3.5f && distan < 4f) {
+			animador.SetBool ("8", true);
+		} else if (distan >= 4f && distan < 4.5f) {
+			animador.SetBool ("9", true);
+		} else if (distan >= 4.5f && distan < 5f) {
+			animador.SetBool ("10", true);
+		} else if (distan >= 5f && distan < 5.5f) {
+			animador.SetBool ("11", true);
+		} else if (distan >= 5.5f && distan < 6f) {
+			animador.SetBool ("12", true);
+		} else if (distan >= 6f) {
+			animador.SetBool ("13", true);
+		}
+
+		if(target != null){
+			Direccion = target.position - transform.position;	
+		}		
+		Direccion.Normalize ();
+		GetComponent<Rigidbody2D> ().AddForce (Direccion, ForceMode2D.Impulse);
+		GetComponent<Rigidbody2D> ().AddForce (Direccion, ForceMode2D.Impulse); 
+		GetComponent<Rigidbody2D> ().AddForce (Direccion, ForceMode2D.Impulse);
+	}
+
+	void Water ()
+	{
+		
+	}
+	
+	void OnTriggerEnter2D   (Collider2D other)
+	{
+		if (other.tag == "Water") {
+			if (!water) {
+				water = true;
+				animador.SetBool ("water", true);
+			}				
+		}
+		if (other.tag == "TargetGranadaNew") {	
+			if (!water) {
+				animador.SetBool ("explosion", true);
+			}						
+			if (!explosionAudio.isPlaying) {
+				explosionAudio.Play ();
+			}
+			ActivarOndaExpansiva ();				
+			activarOnda = true;
+		}
+	}
+	
+	void FinGranada ()
+	{				
+		hecho = true;				
+		animador.SetBool ("explosion", true);
+		activarOnda = true;
+		GetComponent<SpriteRenderer> ().sortingOrder = 200;
+		if(target.gameObject.activeInHierarchy){
+			Destroy (target.gameObject);  
+		}		
+	}
+
+	void ZonaBoss()
+	{
+		animador.SetBool ("empty", true);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AudioVolumenIntro : MonoBehaviour {
+
+	void Start () {
+		if (VariablesGlobales.audioIn) {
+			AudioListener.volume = 1;
+		}
+	}
+}

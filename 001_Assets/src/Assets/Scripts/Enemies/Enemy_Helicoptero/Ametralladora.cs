@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Ametralladora : MonoBehaviour 
+{
+	public GameObject balaPrefabs;
+	
+	//DIsparar al estilo ametralladora//
+	
+	//El destino para disparar
+	private Transform destino;
+	//El puntero del destino al apuntar
+	public GameObject puntero;
+	
+	void Destino(Transform target)
+	{
+		destino = target;
+
+		int time = Random.Range(2, 5);
+		
+		float convertirTime = time;
+		
+		InvokeRepeating("EnviarDestino", 2, convertirTime);
+	}
+	
+	void EnviarDestino()
+	{
+		GameObject unaBala = (GameObject) Instantiate(balaPrefabs, transform.position, Quaternion.FromToRotation(transform.position, destino.position));
+		
+		unaBala.transform.GetChild(0).SendMessage("DestinoTrue", destino);
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Left : MonoBehaviour {
+
+	public GameObject player;
+	public GameObject rifle;
+
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnTriggerEnter(){
+		if (rifle.tag == "PlayerWeapon") {
+		player.SendMessage("left_run");
+		}
+	}
+}

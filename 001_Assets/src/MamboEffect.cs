@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MamboEffect : MonoBehaviour {
+
+	void Start ()
+    {
+	
+	}
+
+    void Update()
+    {
+
+    }
+}

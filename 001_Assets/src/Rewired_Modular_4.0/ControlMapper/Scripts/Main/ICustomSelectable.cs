@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace Rewired.UI.ControlMapper {
+    // New functionality that was added to Selectable
+    public interface ICustomSelectable : ICancelHandler {
+        event UnityAction CancelEvent;
+        Sprite disabledHighlightedSprite { get; set; }
+        Color disabledHighlightedColor { get; set; }
+        string disabledHighlightedTrigger { get; set; }
+        bool autoNavUp { get; set; }
+        bool autoNavDown { get; set; }
+        bool autoNavLeft { get; set; }
+        bool autoNavRight { get; set; }
+    }
+}
