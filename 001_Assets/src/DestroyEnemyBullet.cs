@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DestroyEnemyBullet : MonoBehaviour {
+
+	//Mientras el enemigo vive: la bala que le toca se anula y el enemigo muere
+	void OnTriggerEnter2D (Collider2D other) {
+		if (other.tag == "Bullet") {
+			other.SendMessage ("AnularBullet");
+			SendMessage ("enemyDead");
+		}
+	}
+}

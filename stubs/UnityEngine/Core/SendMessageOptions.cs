@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.SendMessageOptions.
+namespace UnityEngine {
+	public enum SendMessageOptions {
+		RequireReceiver,
+		DontRequireReceiver
+	}
+}

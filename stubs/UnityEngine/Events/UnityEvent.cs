@@ -1,0 +1,25 @@
+// Stand-in for UnityEngine.Events.UnityEvent: a list of callbacks that Invoke calls in the order they were added.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events {
+	public class UnityEvent {
+		readonly List<UnityAction> listeners = new List<UnityAction> ();
+
+		public void AddListener (UnityAction call) {
+			listeners.Add (call);
+		}
+
+		public void RemoveListener (UnityAction call) {
+			listeners.Remove (call);
+		}
+
+		public void RemoveAllListeners () {
+			listeners.Clear ();
+		}
+
+		public void Invoke () {
+			foreach (UnityAction call in listeners.ToArray ())
+				call ();
+		}
+	}
+}
