@@ -213,7 +213,7 @@ public class EnemyRespawn : MonoBehaviour {
 		
 		RaycastHit hit; 
 		if (Vector3.Distance (myTransform.position, objetivo.position) < rangoAtaque) {
-			if (!PlayerAnimationManager._muerte && estado != "idle")
+			if (!PlayerPcAnimationManager._muerte && estado != "idle")
 			if (Physics.Linecast (myTransform.position, objetivo.position, out hit))
 				switch (hit.collider.name) {
 				case "Down": 

@@ -34,7 +34,7 @@ private void Awake()
 // Update is called once per frame
 private void Update () 
 {
-	if (PlayerAnimationManager._muerte != true) 
+	if (PlayerPcAnimationManager._muerte != true) 
 	{
 		float dist = Vector2.Distance(transform.position, player.position);
 

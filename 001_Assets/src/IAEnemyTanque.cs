@@ -131,7 +131,7 @@ void FixedUpdate()
 
 void Update () 
 {
-		if(PlayerAnimationManager._muerte != true && tanqueSimple == true)
+		if(PlayerPcAnimationManager._muerte != true && tanqueSimple == true)
 		{
 			float dist = Vector2.Distance(transform.position, player.position); 
 			

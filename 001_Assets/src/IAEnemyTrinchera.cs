@@ -63,7 +63,7 @@ void Update()
 			transform.position = Vector2.MoveTowards(transform.position, waypoint.position, Time.deltaTime * speed);
 	}
 
-	if (Vector3.Distance(transform.position, player.transform.position) < rangoAtaque && PlayerAnimationManager._muerte != true) 
+	if (Vector3.Distance(transform.position, player.transform.position) < rangoAtaque && PlayerPcAnimationManager._muerte != true) 
 	{
 		RaycastHit hit;
 		
@@ -113,7 +113,7 @@ void Update()
 		SPRF.sprite = spriteTrincheraFire[spr];
 	}
 	
-	if (PlayerAnimationManager._muerte != true && __enemyDead != true) 
+	if (PlayerPcAnimationManager._muerte != true && __enemyDead != true) 
 	{
 		float dist = Vector2.Distance(transform.position, player.position); 
 		if(dist<rangoAtaque)

@@ -111,7 +111,7 @@ public class EnemyAnimationManagerBasic : MonoBehaviour
         RaycastHit hit;
 
         // idle
-        if (Vector3.Distance(transform.position, player.transform.position) < 10 && !PlayerAnimationManager._muerte)
+        if (Vector3.Distance(transform.position, player.transform.position) < 10 && !PlayerPcAnimationManager._muerte)
         {
             if (Physics.Linecast(transform.position, player.position, out hit))
             {

@@ -32,7 +32,7 @@ public class EnemyDown : MonoBehaviour
     {//Colliders para Atacar al enemigo
         RaycastHit hit;
 
-        if (Vector3.Distance(enemy.transform.position, player.transform.position) < rangoAtaque && !PlayerAnimationManager._muerte)
+        if (Vector3.Distance(enemy.transform.position, player.transform.position) < rangoAtaque && !PlayerPcAnimationManager._muerte)
         {
             if (Physics.Linecast(enemy.transform.position, player.position, out hit)) //Balazon
             {

@@ -17,7 +17,7 @@ public class ColisionTanque : MonoBehaviour {
 		RaycastHit rh;
 
 		if (Vector3.Distance (enemy.transform.position, player.transform.position) < rangoAtaque) {
-			if (PlayerAnimationManager._muerte == false) {
+			if (PlayerPcAnimationManager._muerte == false) {
 				if (Physics.Linecast (enemy.transform.position, player.position, out rh)) {
 					Debug.DrawLine (enemy.transform.position, rh.point, Color.red);
 					if (this.GetComponent<Collider> () == rh.collider) {

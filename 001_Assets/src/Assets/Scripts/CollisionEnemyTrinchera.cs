@@ -17,7 +17,7 @@ public class CollisionEnemyTrinchera : MonoBehaviour {
 		RaycastHit rh;
 
 		if (Vector3.Distance (enemy.transform.position, player.transform.position) < rangoAtaque) {         //Se comprueba si player esta dentro del area
-			if (PlayerAnimationManager._muerte == false) {
+			if (PlayerPcAnimationManager._muerte == false) {
 				if (Physics.Linecast (enemy.transform.position, player.position, out rh)) {
 					Debug.DrawLine (enemy.transform.position, rh.point, Color.red);
 					if (this.GetComponent<Collider> () == rh.collider) {                        //Si se produce choque juntamente con la condicion anterior... 

@@ -16,7 +16,7 @@ public class EnemyUp : MonoBehaviour {
     void Update()
     {
         RaycastHit hit;
-        if (Vector3.Distance(enemy.transform.position, player.transform.position) < rangoAtaque && !PlayerAnimationManager._muerte)
+        if (Vector3.Distance(enemy.transform.position, player.transform.position) < rangoAtaque && !PlayerPcAnimationManager._muerte)
         {
             if (Physics.Linecast(enemy.transform.position, player.position, out hit))
             {

@@ -59,7 +59,7 @@ public class IAEnemyTrincheraBunker : MonoBehaviour
 			SPRF.sprite = spriteTrincheraFire [spr];
 		}
 
-		if (!PlayerAnimationManager._muerte && !__enemyDead) {
+		if (!PlayerPcAnimationManager._muerte && !__enemyDead) {
 			if (Vector2.Distance (transform.position, player.position) < rangoAtaque) {
 			
 				if (!_disparando) {

@@ -40,7 +40,7 @@ public class IaEnemyTrincheraBunkerUP : MonoBehaviour
 	void Update ()
 	{
 		
-		if (!PlayerAnimationManager._muerte && !__enemyDead) {
+		if (!PlayerPcAnimationManager._muerte && !__enemyDead) {
 		if (Vector2.Distance (transform.position, player.position) < rangoAtaque) {
 			
 				if (!_disparando) {

@@ -262,7 +262,7 @@ public class Helicoptero : MonoBehaviour
 	{
 		RaycastHit hit;
 		
-		if(despegar && !(PlayerAnimationManager._muerte))
+		if(despegar && !(PlayerPcAnimationManager._muerte))
 		{
 			if(Physics.Linecast(transform.position, player.position, out hit))
 			{

@@ -76,7 +76,7 @@ public class IACannionBossNivel2 : MonoBehaviour
         {
             SPR.sprite = spriteCanionStandby[spr];
         }
-        if (!PlayerAnimationManager._muerte)
+        if (!PlayerPcAnimationManager._muerte)
         {
             if (!__enemyDead)
             {

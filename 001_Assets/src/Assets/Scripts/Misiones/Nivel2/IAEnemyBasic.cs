@@ -48,7 +48,7 @@ public class IAEnemyBasic : MonoBehaviour {
     }
 	
 	void Update () {
-        if (!PlayerAnimationManager._muerte)
+        if (!PlayerPcAnimationManager._muerte)
         {
 
             if (!movEspecial)

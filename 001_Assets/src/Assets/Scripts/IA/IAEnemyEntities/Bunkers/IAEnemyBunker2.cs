@@ -19,7 +19,7 @@ public class IAEnemyBunker2 : MonoBehaviour {
 
 	void Update () 
 	{
-		if(!PlayerAnimationManager._muerte)
+		if(!PlayerPcAnimationManager._muerte)
 		{
 
 

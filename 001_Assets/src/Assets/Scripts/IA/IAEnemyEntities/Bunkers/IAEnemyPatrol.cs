@@ -40,7 +40,7 @@ public class IAEnemyPatrol : MonoBehaviour {
 
 	{
 		
-		if(!PlayerAnimationManager._muerte)
+		if(!PlayerPcAnimationManager._muerte)
 		{
 			
 			if (Vector2.Distance (transform.position, player.position) < rangoAtaque) 

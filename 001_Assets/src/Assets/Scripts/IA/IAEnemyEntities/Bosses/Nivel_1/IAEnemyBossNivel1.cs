@@ -72,7 +72,7 @@ public class IAEnemyBossNivel1 : MonoBehaviour {
 			SPR.sprite = spriteCanionStandby[spr];
 		}
 
-		if(!PlayerAnimationManager._muerte && !__enemyDead)
+		if(!PlayerPcAnimationManager._muerte && !__enemyDead)
 		{
 			if (Vector2.Distance (transform.position, player.position) < rangoAtaque || activo) 
 			{
