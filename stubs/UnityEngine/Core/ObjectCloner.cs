@@ -56,7 +56,7 @@ namespace UnityEngine {
 				foreach (FieldInfo f in t.GetFields (Flags)) {
 					if (f.IsLiteral || bookkeeping.Contains (f.Name) && engine)
 						continue;
-					if (!engine && (f.IsNotSerialized || f.IsInitOnly || !f.IsPublic && f.GetCustomAttribute<SerializeField> () == null))
+					if (!engine && (f.IsDefined (typeof (NonSerializedAttribute)) || f.IsInitOnly || !f.IsPublic && f.GetCustomAttribute<SerializeField> () == null))
 						continue;
 					f.SetValue (to, Remap (f.GetValue (from), map));
 				}

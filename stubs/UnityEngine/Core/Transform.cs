@@ -148,15 +148,15 @@ namespace UnityEngine {
 			return children.ToList ().GetEnumerator ();
 		}
 
-		public T GetComponentInChildren<T> () {
+		public new T GetComponentInChildren<T> () {
 			return GetComponentsInChildren<T> (false).FirstOrDefault ();
 		}
 
-		public T[] GetComponentsInChildren<T> () {
+		public new T[] GetComponentsInChildren<T> () {
 			return GetComponentsInChildren<T> (false);
 		}
 
-		public T[] GetComponentsInChildren<T> (bool includeInactive) {
+		public new T[] GetComponentsInChildren<T> (bool includeInactive) {
 			List<T> found = new List<T> ();
 			Collect (found, includeInactive);
 			return found.ToArray ();
@@ -170,7 +170,7 @@ namespace UnityEngine {
 				child.Collect (found, includeInactive);
 		}
 
-		public T GetComponentInParent<T> () {
+		public new T GetComponentInParent<T> () {
 			for (Transform t = this; t != null; t = t.parentTransform) {
 				T c = t.gameObject.GetComponent<T> ();
 				if (c != null)
