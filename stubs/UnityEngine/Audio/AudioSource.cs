@@ -3,7 +3,7 @@
 // (unscaled) time, so a paused game (timeScale 0) does not hold a sound back.
 namespace UnityEngine {
 	public sealed class AudioSource : Behaviour {
-		public AudioClip clip;
+		AudioClip current;
 		public bool loop;
 		public bool playOnAwake = true;
 		float level = 1f;
@@ -15,6 +15,16 @@ namespace UnityEngine {
 
 		static double Clock {
 			get { return Time.frameCount * (double)Time.frameStep; }
+		}
+
+		// As in Unity, another clip put in its place stops the one that was playing (the new one waits for Play).
+		public AudioClip clip {
+			get { return current; }
+			set {
+				if (!ReferenceEquals (value, current))
+					playing = false;
+				current = value;
+			}
 		}
 
 		public float volume {

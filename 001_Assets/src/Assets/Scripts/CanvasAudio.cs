@@ -155,7 +155,7 @@ public class CanvasAudio : MonoBehaviour {
 
     void MusicMinus () {
 
-        if (volumenMusic > 0.1f) {
+        if (volumenMusic >= 0.1f) {
             volumenMusic -= 0.1f;
         }
         if (volumenMusic < 0.1f) {

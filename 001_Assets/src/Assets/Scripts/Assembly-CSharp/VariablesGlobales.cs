@@ -5,6 +5,7 @@ using System.IO;
 public class VariablesGlobales : MonoBehaviour {
 	public AudioSource audioMenu;
 	public AudioSource audioMenuExplosion;
+	public GameObject[] botonesXbox;
 	
 	public bool deleteAll;
 	
@@ -188,6 +189,22 @@ public class VariablesGlobales : MonoBehaviour {
 	void AudioMenuExplosion(){
 		if(!audioMenuExplosion.isPlaying){
 			audioMenuExplosion.Play();
+		}
+	}
+	
+	void MenuDificultad(){
+		AudioMenu();
+	}
+	
+	void BotonesXboxOff(){
+		for(int i = 0; i < botonesXbox.Length; i++){
+			botonesXbox[i].SetActive(false);
+		}
+	}
+	
+	void BotonesXboxOn(){
+		for(int i = 0; i < botonesXbox.Length; i++){
+			botonesXbox[i].SetActive(true);
 		}
 	}
 }

@@ -21,6 +21,7 @@ public class PauseMenuV1 : MonoBehaviour
 
 	public GameObject camaraPauseMenu;
 	public GameObject guiCamera;
+	public GameObject canvasAudio;
 
 	private Rewired.Player playerRewired; // The Rewired Player
 	public int playerId; // The Rewired player id of this character
@@ -138,6 +139,11 @@ public class PauseMenuV1 : MonoBehaviour
 
 		ripManager.SendMessage("DestruirLapidas");
 		player.SendMessage("LimpiarLapidas");
+	}
+
+	void VerificarAudio()
+	{
+		canvasAudio.SetActive(!canvasAudio.activeSelf);
 	}
 
 	void Menu()

@@ -30,7 +30,7 @@ public class GUIInterfaz : MonoBehaviour
 		
 		GUI.matrix = Matrix4x4.TRS (new Vector3(0,0,0), Quaternion.identity, new Vector3 (rx, ry, 1));
 
-        if (_granada) {
+        if (ManagerWeapon._granada) {
             if (new Rect(xPos1, yPos1, xAncho1, yAlto1).Contains(Event.current.mousePosition))
             {
                 n = 1;
@@ -42,7 +42,7 @@ public class GUIInterfaz : MonoBehaviour
             GUI.DrawTexture(new Rect(xPos1, yPos1, xAncho1, yAlto1), background[n], ScaleMode.StretchToFill, true, 11);
         }
 
-        if (_metralleta) {
+        if (ManagerWeapon._ak47) {
             if (new Rect(xPos2, yPos2, xAncho2, yAlto2).Contains(Event.current.mousePosition))
             {
                 i = 1;
