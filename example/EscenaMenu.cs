@@ -41,6 +41,8 @@ public static class EscenaMenu {
 		canvasNiveles.sceneFade = sceneFade;
 		canvasNiveles.fondo = fondo;
 		canvasNiveles.completaadoMisionGameObject = completado;
+		canvasNiveles.objetosEasy = Placeholders.Objects ("Marco Easy", niveles.transform, 1);
+		canvasNiveles.objetosHard = Placeholders.Objects ("Marco Hard", niveles.transform, 1);
 		canvasNiveles.misionImage = Placeholders.Object ("Mision", niveles.transform, typeof (Image), typeof (Animator)).GetComponent<Image> ();
 		Placeholders.Fill (canvasNiveles);
 		Placeholders.Fill (niveles.AddComponent<RecordTimeManager> ());
@@ -62,6 +64,13 @@ public static class EscenaMenu {
 		canvasMenu.canvasNiveles = niveles;
 		canvasMenu.noticias = noticias;
 		canvasMenu.jugarObjetos = new[] { easy, hard, volver, Placeholders.Object ("Titulo Dificultad", menu.transform), jugar, creditos, salir };
+		canvasMenu.highScoreButton = Placeholders.Object ("High Score", botones);
+		canvasMenu.highScoreObjectImage = Placeholders.Object ("High Score Panel", menu.transform);
+		canvasMenu.fondoAudio = Placeholders.Object ("Fondo Audio", menu.transform);
+		canvasMenu.menuAudio = Placeholders.Object ("Menu Audio", menu.transform);
+		canvasMenu.creditosObjetos = Placeholders.Objects ("Creditos", menu.transform, 3);
+		canvasMenu.ObjetosAudio = Placeholders.Objects ("Objeto Audio", menu.transform, 2);
+		canvasMenu.objetosHighScore = Placeholders.Objects ("Objeto High Score", menu.transform, 2);
 		Placeholders.Fill (canvasMenu);
 		foreach (GameObject boton in new[] { easy, hard, volver, canvasMenu.jugarObjetos[3] })
 			boton.SetActive (false);

@@ -3,9 +3,9 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-// What the scene's art and unassigned references would be: blank sprites, silent clips and plain objects.
-// A builder sets the references that the game's logic reads first; Fill then gives every field still empty
-// a blank placeholder, as the art of a scene would.
+// What the scene's art would be: blank sprites and textures, silent clips, and plain sound, image and animation
+// components. A builder sets the references that the game's logic reads; Fill gives the art fields still empty
+// a blank placeholder.
 public static class Placeholders {
 	static readonly Texture2D blank = new Texture2D (8, 8);
 
@@ -17,8 +17,15 @@ public static class Placeholders {
 
 	public static GameObject Object (string name, Transform parent, params Type[] components) {
 		GameObject go = new GameObject (name, components);
-		go.transform.SetParent (parent);
+		go.transform.SetParent (parent, false);
 		return go;
+	}
+
+	public static GameObject[] Objects (string name, Transform parent, int count) {
+		GameObject[] objects = new GameObject[count];
+		for (int i = 0; i < count; i++)
+			objects[i] = Object (name + " " + i, parent);
+		return objects;
 	}
 
 	public static void Fill (Component component) {
@@ -26,7 +33,7 @@ public static class Placeholders {
 			object value = field.GetValue (component);
 			Type type = field.FieldType;
 			if (type.IsArray && typeof (UnityEngine.Object).IsAssignableFrom (type.GetElementType ()) && ((Array)value == null || ((Array)value).Length == 0)) {
-				Array array = Array.CreateInstance (type.GetElementType (), 8);
+				Array array = Array.CreateInstance (type.GetElementType (), 32);
 				for (int i = 0; i < array.Length; i++)
 					array.SetValue (Blank (type.GetElementType (), field.Name + " " + i), i);
 				field.SetValue (component, array);
@@ -43,12 +50,11 @@ public static class Placeholders {
 			return blank;
 		if (type == typeof (AudioClip))
 			return new AudioClip { name = name };
+		if (type == typeof (AnimationClip))
+			return new AnimationClip { name = name };
 		// Each placeholder stands under a holder of its own, as scripts may switch a referenced object's parent.
-		Transform holder = new GameObject (name + " (holder)").transform;
-		if (type == typeof (GameObject))
-			return Object (name, holder);
-		if (typeof (Component).IsAssignableFrom (type) && !type.IsAbstract)
-			return Object (name, holder, type).GetComponent (type);
+		if (type == typeof (AudioSource) || type == typeof (Image) || type == typeof (Button) || type == typeof (Text) || type == typeof (Animator) || type == typeof (SpriteRenderer))
+			return Object (name, new GameObject (name + " (holder)").transform, type).GetComponent (type);
 		return null;
 	}
 }
