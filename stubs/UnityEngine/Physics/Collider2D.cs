@@ -29,6 +29,11 @@ namespace UnityEngine {
 			get { return !destroyed && enabled && gameObject != null && gameObject.activeInHierarchy; }
 		}
 
+		// Switched off (disabled or its object deactivated): its contacts end at the next step.
+		internal override void HostDisabled () {
+			Physics2D.ColliderSwitchedOff (this);
+		}
+
 		// Local (collider space, offset included) point to world, in the plane.
 		internal Vector2 ToWorld (Vector2 local) {
 			return transform.TransformPoint (new Vector3 (local.x, local.y, 0f));

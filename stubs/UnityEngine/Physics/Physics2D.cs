@@ -10,6 +10,18 @@ namespace UnityEngine {
 		// Pairs touching after the last step, by the two colliders' instance ids (lower first).
 		static readonly Dictionary<(int, int), Contact> touching = new Dictionary<(int, int), Contact> ();
 
+		// Colliders switched off since the last step: their contacts end (Unity's callbacksOnDisable), so one that is
+		// switched on again before the step touches anew.
+		static readonly HashSet<int> switchedOff = new HashSet<int> ();
+
+		internal static void ColliderSwitchedOff (Collider2D c) {
+			switchedOff.Add (c.GetInstanceID ());
+		}
+
+		static bool SwitchedOff ((int, int) pair) {
+			return switchedOff.Contains (pair.Item1) || switchedOff.Contains (pair.Item2);
+		}
+
 		struct Contact {
 			public Collider2D a, b;
 			public bool trigger;
@@ -84,13 +96,14 @@ namespace UnityEngine {
 
 			List<Contact> exits = new List<Contact> (), enters = new List<Contact> (), stays = new List<Contact> ();
 			foreach (var p in touching)
-				if (!now.TryGetValue (p.Key, out Contact c) || c.trigger != p.Value.trigger)
+				if (!now.TryGetValue (p.Key, out Contact c) || c.trigger != p.Value.trigger || SwitchedOff (p.Key))
 					exits.Add (p.Value);
 			foreach (var p in now)
-				if (touching.TryGetValue (p.Key, out Contact c) && c.trigger == p.Value.trigger)
+				if (touching.TryGetValue (p.Key, out Contact c) && c.trigger == p.Value.trigger && !SwitchedOff (p.Key))
 					stays.Add (p.Value);
 				else
 					enters.Add (p.Value);
+			switchedOff.Clear ();
 			touching.Clear ();
 			foreach (var p in now)
 				touching[p.Key] = p.Value;

@@ -139,9 +139,9 @@ public class ManagerWeapon : MonoBehaviour {
 
 
         }
-        _select.transform.position = container[huecoParaLiberar - 1].transform.position;
+        _select.transform.position = container[Mathf.Max(huecoParaLiberar - 1, 0)].transform.position;
 
-        _select.SendMessage("ResetearPosion", huecoParaLiberar - 1);
+        _select.SendMessage("ResetearPosion", Mathf.Max(huecoParaLiberar - 1, 0));
     }
 
     void CajonRecogido (string _tipoArma) {

@@ -78,7 +78,7 @@ public class Rifle2DPlayer2 : MonoBehaviour
 			if (!IsInvoking ("AnimarHud")) {
 					Invoke ("AnimarHud", 0.001f);
 			}
-			int numIdle2 = (int)PlayerPcAnimationManager._valorAnimacionIdle;
+			int numIdle2 = (int)Player2PCManager._valorAnimacionIdle2;
 			
 	
 			switch (numIdle2) {

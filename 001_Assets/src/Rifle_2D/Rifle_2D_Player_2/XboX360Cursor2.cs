@@ -35,6 +35,11 @@ public class XboX360Cursor2 : MonoBehaviour
 		}
 	void ComprobarPlataforma(){if(SceneManager.GetActiveScene().name!="Menu"){SPR.enabled=enabled;}}
 
+	void RefrescarPuntero(){
+		if (SelectWeapon.armaSeleccionada != "Granada")
+			SPR.sprite = fusilAsalto;
+	}
+
     // Update is called once per frame
     void Update()
     {

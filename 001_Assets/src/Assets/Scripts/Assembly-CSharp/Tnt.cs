@@ -59,6 +59,10 @@ public class Tnt : MonoBehaviour {
 		}
 	}
 	
+	void MuerteOndaExpansiva(){
+		player.SendMessage("MuerteOndaExpansiva");
+	}
+	
 	void MuertePlayer(){
 		player.SendMessage("muertePlayer");
 	}
