@@ -3,10 +3,12 @@ using UnityEngine;
 public class DestroyEnemyBullet : MonoBehaviour {
 
 	//Mientras el enemigo vive: la bala que le toca se anula y el enemigo muere
+	//(IAEnemyBasic cuenta sus balas y manda enemyDeadNormal / enemyDeadSpecial)
 	void OnTriggerEnter2D (Collider2D other) {
 		if (other.tag == "Bullet") {
 			other.SendMessage ("AnularBullet");
-			SendMessage ("enemyDead");
+			if (!GetComponent<IAEnemyBasic> ())
+				SendMessage ("enemyDead");
 		}
 	}
 }

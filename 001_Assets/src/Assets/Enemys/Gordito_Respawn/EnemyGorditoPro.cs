@@ -183,7 +183,7 @@ public class EnemyGorditoPro : MonoBehaviour
 		{
 				perseguir = false;
 				dentro = false;
-				numeroWaypoint = way - 1;
+				numeroWaypoint = way;
 				objetivo = waypoint [numeroWaypoint];
 				calcularDireccion ();
 		}
