@@ -22,6 +22,9 @@ public class CameraFollowAction : MonoBehaviour {
 	private bool arriba, abajo;
 
 	public static bool _zoom;
+	public float zoomCerca = 0.7f;
+	public float zoomLejos = 1.5f;
+	private float tamaño;
 
 	private float deltay;
 
@@ -43,6 +46,7 @@ public class CameraFollowAction : MonoBehaviour {
 		if(SceneManager.GetActiveScene().name == "Nivel 1"){
 			followTotal = false;
 		}
+		tamaño = GetComponent<Camera>().orthographicSize;
 	}
 	
 	void OnTriggerEnter2D(Collider2D other){
@@ -236,5 +240,49 @@ public class CameraFollowAction : MonoBehaviour {
 
 	void CamaraLibreFalse(){
 		followTotal = false;
+	}
+
+	void ZoomTrue(){
+		GetComponent<Camera>().orthographicSize = tamaño * zoomCerca;
+	}
+
+	void ZoomFalse(){
+		GetComponent<Camera>().orthographicSize = tamaño;
+	}
+
+	void ZoomTrueMontañaParallaxTrue(){
+		ZoomTrue();
+		FindObjectOfType<SolParallax>().SendMessage("ParallaxMontaña", true);
+	}
+
+	void ZoomTrueMontañaParallaxFalse(){
+		ZoomFalse();
+		FindObjectOfType<SolParallax>().SendMessage("ParallaxMontaña", false);
+	}
+
+	void ZoomMostrarZonaTrue(){
+		GetComponent<Camera>().orthographicSize = tamaño * zoomLejos;
+		Invoke("ZoomFalse", 3f);
+	}
+
+	void ZoomActividad(){
+		ZoomFalse();
+	}
+
+	void ZoomInactividad(){
+		ZoomTrue();
+	}
+
+	void ZoomTrueMuerteMambo(){
+		ZoomTrue();
+	}
+
+	void NuevoTarget(Transform nuevoTarget){
+		transform.position = new Vector3(nuevoTarget.position.x, nuevoTarget.position.y, transform.position.z);
+		enabled = false;
+	}
+
+	void topeCamaraLateral(){
+		_moveCameraEjeX = false;
 	}
 }

@@ -63,9 +63,6 @@ public class CartelAnimado : MonoBehaviour {
 				animador.SetBool("explosion", true);
 			}
 				
-			impactoAudio.Stop();
-			impactoAudio.clip = pequeñoClip;
-			
 			if(gameObject.name != "Cartel Mambo"){
 				Invoke ("FinAnimacion", 0.2f);
 			}

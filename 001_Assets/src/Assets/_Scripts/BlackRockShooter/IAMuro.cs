@@ -24,7 +24,7 @@ public class IAMuro : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D other){
 
-		if (gameObject.tag == "ObjectGranada" || other.tag == "Bazoka" || other.tag == "GranadaNew") {
+		if (other.tag == "ObjectGranada" || other.tag == "Bazoka" || other.tag == "GranadaNew") {
 			
 			if (other.tag == "GranadaNew") {
 				if(other.tag=="GranadaNew"){

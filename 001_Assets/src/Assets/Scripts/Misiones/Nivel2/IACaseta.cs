@@ -21,7 +21,7 @@ public class IACaseta : MonoBehaviour {
 	    if(Vector2.Distance(this.transform.position, player.position) < 3.5f && !activarEnemyTrinchera)
         {
             enemyTrinchera.SetActive(true);
-            activarEnemyTrinchera = false;
+            activarEnemyTrinchera = true;
         }
 
 	}
