@@ -47,13 +47,13 @@ public class BarraDamage : MonoBehaviour {
         }
         else if (transform.parent.name == "Bunker_Derecha" || transform.parent.name == "Bunker_Izquierda")
         {
-            if (opcion <= 20 && barraDamage.Length == 20)
+            if (opcion <= 19 && barraDamage.Length == 20)
             {
                 SPR.sprite = barraDamage[(opcion)];
             }
             else
             {
-                SPR.sprite = barraDamage[20];
+                SPR.sprite = barraDamage[19];
             }
         }
         

@@ -297,7 +297,7 @@ public class Helicoptero : MonoBehaviour
 	
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if(other.gameObject.tag == "Granada" || other.gameObject.tag == "Bullet" && !(__enemyDead))
+		if((other.gameObject.tag == "Granada" || other.gameObject.tag == "Bullet") && !(__enemyDead))
 		{
 			Impacto();
 

@@ -196,7 +196,7 @@ public class Camion : MonoBehaviour
 
 		}
 		//colision con granada de bazoka
-		if(other.tag == "Bazoka" && __enemyDead){
+		if(other.tag == "Bazoka" && !__enemyDead){
 			for(int i=0;i<way.Length;i++){
 				Destroy(way[i].gameObject);//destruir waypoints
 			}
