@@ -23,6 +23,11 @@ public class CounterTime : MonoBehaviour
 
 	void Update()
 	{
+		//Nivel ganado: el reloj se para, el tiempo del nivel es el del final (no el del baile)
+		if (VariablesGlobales.FinNivel)
+		{
+			return;
+		}
 		contador += Time.deltaTime;
 		if (contador >= 1)
 		{
