@@ -375,7 +375,8 @@ namespace UnityEngine {
 			}
 		}
 
-		// Ends everything: objects, prefabs, scenes, timers, input and saved prefs (for tests).
+		// Ends everything: objects, prefabs, scenes, timers, input and saved prefs, and starts the random numbers
+		// from one seed, so that each test runs the same way every time.
 		public static void Reset () {
 			foreach (GameObject go in objects.ToList ())
 				if (go.transform.parent == null)
@@ -394,6 +395,7 @@ namespace UnityEngine {
 			Time.Reset ();
 			Input.Clear ();
 			PlayerPrefs.DeleteAll ();
+			Random.InitState (0);
 		}
 	}
 }
