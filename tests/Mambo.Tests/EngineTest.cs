@@ -13,8 +13,4 @@ public abstract class EngineTest {
 		for (int i = 0; i < count; i++)
 			EngineHost.Frame ();
 	}
-
-	protected static T Add<T> (GameObject go) where T : Component {
-		return go.AddComponent<T> ();
-	}
 }

@@ -395,6 +395,7 @@ namespace UnityEngine {
 			Time.Reset ();
 			Input.Clear ();
 			PlayerPrefs.DeleteAll ();
+			AudioListener.volume = 1f;
 			Random.InitState (0);
 		}
 	}
