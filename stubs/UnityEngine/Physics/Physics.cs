@@ -31,15 +31,7 @@ namespace UnityEngine {
 		}
 
 		internal static List<Collider> Colliders () {
-			List<Collider> found = new List<Collider> ();
-			foreach (GameObject go in EngineHost.SceneObjects ()) {
-				if (!go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.components)
-					if (c is Collider col && col.Live)
-						found.Add (col);
-			}
-			return found;
+			return Object.FindObjectsOfType<Collider> ().Where (c => c.Live).ToList ();
 		}
 
 		// Called by Physics2D.Simulate after each step. The game has no 3D Rigidbody, so any two live

@@ -47,15 +47,7 @@ namespace UnityEngine {
 		}
 
 		static List<Collider2D> Colliders () {
-			List<Collider2D> found = new List<Collider2D> ();
-			foreach (GameObject go in EngineHost.SceneObjects ()) {
-				if (!go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.components)
-					if (c is Collider2D col && col.Live)
-						found.Add (col);
-			}
-			return found;
+			return Object.FindObjectsOfType<Collider2D> ().Where (c => c.Live).ToList ();
 		}
 
 		// One fixed step (the host calls it after each FixedUpdate): forces and velocities move the
