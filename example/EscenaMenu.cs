@@ -64,15 +64,15 @@ public static class EscenaMenu {
 		canvasMenu.canvasNiveles = niveles;
 		canvasMenu.noticias = noticias;
 		canvasMenu.jugarObjetos = new[] { easy, hard, volver, Placeholders.Object ("Titulo Dificultad", menu.transform), jugar, creditos, salir };
-		canvasMenu.highScoreButton = Placeholders.Object ("High Score", botones);
+		canvasMenu.highScoreButton = Boton ("High Score", botones, new Vector2 (3, 2));
 		canvasMenu.highScoreObjectImage = Placeholders.Object ("High Score Panel", menu.transform);
 		canvasMenu.fondoAudio = Placeholders.Object ("Fondo Audio", menu.transform);
 		canvasMenu.menuAudio = Placeholders.Object ("Menu Audio", menu.transform);
 		canvasMenu.creditosObjetos = Placeholders.Objects ("Creditos", menu.transform, 3);
 		canvasMenu.ObjetosAudio = Placeholders.Objects ("Objeto Audio", menu.transform, 2);
-		canvasMenu.objetosHighScore = Placeholders.Objects ("Objeto High Score", menu.transform, 2);
+		canvasMenu.objetosHighScore = new[] { botones.gameObject };
 		Placeholders.Fill (canvasMenu);
-		foreach (GameObject boton in new[] { easy, hard, volver, canvasMenu.jugarObjetos[3] })
+		foreach (GameObject boton in new[] { easy, hard, volver, canvasMenu.jugarObjetos[3], canvasMenu.highScoreObjectImage })
 			boton.SetActive (false);
 		niveles.SetActive (false);
 	}

@@ -104,7 +104,7 @@ public class MenuTests : EngineTest {
 			noticias.AddComponent<MenuNews> ().spriteOffline = S ("News offline");
 			GameObject creditos = Child (m.canvasMenu, "Creditos"), fondoAudio = Child (m.canvasMenu, "Fondo Audio");
 			GameObject highScoreImage = Child (m.canvasMenu, "High Score Image");
-			GameObject highScoreButton = Child (m.canvasMenu, "High Score");
+			GameObject highScoreButton = Boton (b, "High Score");
 			foreach (GameObject go in new[] { easy, hard, jugar, menu, menuAudio, creditos, fondoAudio, highScoreImage })
 				go.SetActive (false);
 
@@ -273,6 +273,24 @@ public class MenuTests : EngineTest {
 		Assert.False (m.canvasMenu.activeSelf);
 		Assert.True (m.niveles.objetosHard[0].activeSelf);
 		Assert.False (m.niveles.objetosEasy[0].activeSelf);
+		SinErrores ();
+	}
+
+	// High Score: Fire off the button opens nothing; on it, the panel replaces the buttons until any key.
+	[Fact]
+	public void TheHighScoreButtonOpensThePanelUntilAKey () {
+		MenuScene m = Abrir ();
+		Pulsar ();
+		Assert.False (m.menu.highScoreObjectImage.activeSelf);
+		Elegir (m, "High Score");
+		Assert.True (m.menu.highScoreObjectImage.activeSelf);
+		Assert.False (m.menu.highScoreButton.activeInHierarchy);
+		Input.SetButton ("Accion", true);
+		EngineHost.Frame ();
+		Input.SetButton ("Accion", false);
+		EngineHost.Frame ();
+		Assert.False (m.menu.highScoreObjectImage.activeSelf);
+		Assert.True (m.menu.highScoreButton.activeInHierarchy);
 		SinErrores ();
 	}
 

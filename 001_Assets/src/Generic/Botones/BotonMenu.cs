@@ -49,6 +49,11 @@ public class BotonMenu : MonoBehaviour
                         objetoBoton.colors = theColor;
                         canvasObjeto.SendMessage("Creditos");
                         break;
+                    case "High Score":
+                        theColor.normalColor = Color.white;
+                        objetoBoton.colors = theColor;
+                        canvasObjeto.SendMessage("HighScores");
+                        break;
                     case "Menu":
                         theColor.normalColor = Color.white;
                         objetoBoton.colors = theColor;
