@@ -7,10 +7,12 @@ using UnityEngine.UI;
 // pointer, Mambo with his rifle, weapon slots and the 32 aim sectors, one soldier ahead of him and the pause menu.
 public static class EscenaNivel1 {
 	static GameObject soldado;
+	static GUICamera guiCamera;
 
 	public static void Construir () {
 		new GameObject ("Detect Joystick").AddComponent<DetectJoystickPC> ();
-		GameObject camara = new GameObject ("Main Camera", typeof (Camera), typeof (CameraShake));
+		GameObject camara = new GameObject ("Main Camera", typeof (Camera), typeof (CameraShake), typeof (BoxCollider2D));
+		Placeholders.Object ("Puntero Camara", camara.transform, typeof (SpriteRenderer));
 		camara.tag = "MainCamera";
 		camara.transform.position = new Vector3 (0, 0, -10);
 		camara.GetComponent<CameraShake> ().cam = camara.GetComponent<Camera> ();
@@ -28,11 +30,12 @@ public static class EscenaNivel1 {
 		GameObject cara = Placeholders.Object ("Mambo Cara", hud.transform, typeof (Animator), typeof (GestorGestosCaraMambo));
 		cara.tag = "Mambo Cara";
 		Placeholders.Fill (cara.GetComponent<GestorGestosCaraMambo> ());
-		GUICamera guiCamera = hud.GetComponent<GUICamera> ();
+		guiCamera = hud.GetComponent<GUICamera> ();
 		guiCamera.mamboCara = cara;
 		guiCamera.canvasVidas = Enumerable.Range (0, 5).Select (i => Placeholders.Object ("Vida " + i, hud.transform, typeof (Image))).ToArray ();
 		guiCamera.corazonAnimator = guiCamera.canvasVidas.Skip (1).Take (3).Select (v => v.AddComponent<Animator> ()).ToArray ();
 		guiCamera.imagenUI = new Camera[0];
+		guiCamera.danoRojo = Apagado ("Daño Rojo", hud.transform);
 		Placeholders.Fill (guiCamera);
 		hud.SetActive (false);
 
@@ -68,7 +71,7 @@ public static class EscenaNivel1 {
 		for (int i = 0; i < 32; i++)
 			bocas[i].localPosition = Alrededor (i + 1, 0.3f);
 
-		GameObject rifle = Placeholders.Object ("Rifle", mambo.transform, typeof (SpriteRenderer), typeof (AudioSource));
+		GameObject rifle = Placeholders.Object ("Rifle", mambo.transform, typeof (SpriteRenderer), typeof (AudioSource), typeof (BoxCollider));
 		rifle.tag = "PlayerWeapon";
 		GameObject punta = Placeholders.Object ("Punta", rifle.transform, typeof (DireccionBullet), typeof (Rigidbody2D), typeof (CircleCollider2D));
 		punta.transform.localPosition = new Vector3 (0, 1, 0);
@@ -121,6 +124,14 @@ public static class EscenaNivel1 {
 		p.colisionadorSpecialMove = Placeholders.Object ("Colisionador Special Move", mambo.transform);
 		p.canvasPantallaTime = Apagado ("Canvas Pantalla Time", hud.transform);
 		p.counterTimePref = new GameObject ();
+		// What a hit and a death use: the damage flash, the blood, and the places and prefab of the tombstone.
+		p.imagenDaño = new GameObject ("Imagen Daño", typeof (Image), typeof (ImagenDaño));
+		p.imagenDaño.GetComponent<ImagenDaño> ().imagen = p.imagenDaño.GetComponent<Image> ();
+		Placeholders.Fill (p.imagenDaño.GetComponent<ImagenDaño> ());
+		p.sangrePrefab = EngineHost.MakePrefab (new GameObject ("Sangre"));
+		p.WaypointRipManager = Apagado ("Waypoint Rip Manager", mambo.transform);
+		p.waypointRip = Placeholders.Objects ("Waypoint Rip", p.WaypointRipManager.transform, 4).Select (w => w.transform).ToArray ();
+		p.ripPref = EngineHost.MakePrefab (new GameObject ("Rip"));
 		Placeholders.Fill (p);
 		return mambo;
 	}
@@ -234,6 +245,7 @@ public static class EscenaNivel1 {
 		if (mambo == null)
 			return "";
 		return ", Mambo at " + mambo.transform.position + ", soldier " + (soldado ? soldado.tag + " dead " + soldado.GetComponent<Animator> ().GetBool ("muerte") : "gone")
-			+ ", bullets " + EngineHost.SceneObjects ().Count (g => g.name == "Bullet(Clone)") + ", paused " + VariablesGlobales.pausa;
+			+ ", bullets " + EngineHost.SceneObjects ().Count (g => g.name == "Bullet(Clone)") + ", paused " + VariablesGlobales.pausa
+			+ ", hearts " + guiCamera.canvasVidas.Skip (1).Take (3).Count (v => v.GetComponent<Image> ().sprite != guiCamera.corazonVidaRotoSprite);
 	}
 }

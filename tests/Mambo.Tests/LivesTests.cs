@@ -194,6 +194,15 @@ public class LivesTests : EngineTest {
 		EngineHost.Frame ();
 	}
 
+	// A soldier's bullet (the enemyBullet prefab they fire) leaving from where he stands, aimed at Mambo.
+	static void BalaEnemiga (Vector3 desde) {
+		GameObject bala = new GameObject ("Enemy Bullet", typeof (SpriteRenderer), typeof (AudioSource), typeof (CircleCollider2D), typeof (EnemyBullet));
+		bala.tag = "BulletEnemy";
+		bala.transform.position = desde;
+		bala.GetComponent<CircleCollider2D> ().radius = 0.05f;
+		bala.GetComponent<CircleCollider2D> ().isTrigger = true;
+	}
+
 	// The three hearts of the easy-mode HUD, left to right: true while whole.
 	internal static bool[] Corazones () {
 		GUICamera hud = UnityEngine.Object.FindObjectOfType<GUICamera> ();
@@ -244,6 +253,21 @@ public class LivesTests : EngineTest {
 		EngineHost.RunSeconds (2);
 		Assert.Equal (new[] { true, true, true }, Corazones ());
 		Assert.DoesNotContain (EngineHost.log, l => l.StartsWith ("Exception"));
+	}
+
+	[Fact]
+	public void ASoldiersBulletBreaksAHeartWhenItReachesMamboAndNoneWhenItMisses () {
+		Partida (true, 3);
+		BalaEnemiga (new Vector3 (2, 0, 0));
+		EngineHost.RunSeconds (1.5f);
+		Assert.Equal (new[] { true, true, false }, Corazones ());
+		EngineHost.RunSeconds (2);
+		BalaEnemiga (new Vector3 (2, 0, 0));
+		EngineHost.Frame ();
+		Input.SetAxis ("Vertical", 1);
+		EngineHost.RunSeconds (1.5f);
+		Input.SetAxis ("Vertical", 0);
+		Assert.Equal (new[] { true, true, false }, Corazones ());
 	}
 
 	[Fact]

@@ -74,6 +74,9 @@ public class EnemyBullet : MonoBehaviour
 						if (other.tag == "Enemy") {		
 								other.gameObject.SendMessage ("enemyDead");
 						}							
+				} else if (other.tag == "Player") {
+						other.SendMessage ("muertePlayer");
+						AnularBullet ();
 				}
 		}
 		
