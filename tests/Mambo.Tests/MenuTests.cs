@@ -285,10 +285,7 @@ public class MenuTests : EngineTest {
 		Elegir (m, "High Score");
 		Assert.True (m.menu.highScoreObjectImage.activeSelf);
 		Assert.False (m.menu.highScoreButton.activeInHierarchy);
-		Input.SetButton ("Accion", true);
-		EngineHost.Frame ();
-		Input.SetButton ("Accion", false);
-		EngineHost.Frame ();
+		Boton360 ("Accion");
 		Assert.False (m.menu.highScoreObjectImage.activeSelf);
 		Assert.True (m.menu.highScoreButton.activeInHierarchy);
 		SinErrores ();
