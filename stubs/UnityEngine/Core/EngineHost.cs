@@ -393,6 +393,7 @@ namespace UnityEngine {
 			quitRequested = false;
 			log.Clear ();
 			Time.Reset ();
+			GUI.Clear ();
 			Input.Clear ();
 			PlayerPrefs.DeleteAll ();
 			AudioListener.volume = 1f;

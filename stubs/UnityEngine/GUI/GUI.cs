@@ -38,6 +38,11 @@ namespace UnityEngine {
 			drawn.Add ((new Rect (min.x, min.y, max.x - min.x, max.y - min.y), image, color));
 		}
 
+		// For the host's Reset: nothing drawn yet, whatever frame the clock starts again from.
+		internal static void Clear () {
+			drawn.Clear ();
+		}
+
 		// For the engine: Unity starts every OnGUI call with a white colour and the identity matrix.
 		internal static void BeginOnGUI () {
 			color = Color.white;
