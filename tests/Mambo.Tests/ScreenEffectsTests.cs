@@ -39,6 +39,17 @@ public class ScreenEffectsTests : EngineTest {
 	}
 
 	[Fact]
+	public void TheFadeCoversTheWholeScreenAtASizeOtherThanItsNativeOne () {
+		new GameObject ("Scene Fade").AddComponent<SceneFade> ().fadeTexture = Textura ("Fundido");
+		Frames (1);
+		Rect rect = GUI.drawnThisFrame.Single (d => d.image.name == "Fundido").screenRect;
+		Assert.Equal (0f, rect.x);
+		Assert.Equal (0f, rect.y);
+		Assert.Equal (Screen.width, rect.width, 2);
+		Assert.Equal (Screen.height, rect.height, 2);
+	}
+
+	[Fact]
 	public void TheDamageFlashShowsAndFadesAway () {
 		ImagenDaño daño = null;
 		EngineHost.RegisterScene ("Nivel 1", () => {

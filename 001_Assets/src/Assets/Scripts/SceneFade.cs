@@ -36,7 +36,7 @@ public class SceneFade : MonoBehaviour {
             }
 
             GUI.color = new Color(alphaFadeValue, alphaFadeValue, alphaFadeValue, alphaFadeValue); 
-            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeTexture);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), fadeTexture);
 	    } 
         else if (!fadeIn)
         {
@@ -46,7 +46,7 @@ public class SceneFade : MonoBehaviour {
             }
             
    		    GUI.color = new Color (alphaFadeValue,alphaFadeValue,alphaFadeValue,alphaFadeValue);
-			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeTexture);
+			GUI.DrawTexture(new Rect(0, 0, native_width, native_height), fadeTexture);
         } 
     } 
     void FadeIn()
