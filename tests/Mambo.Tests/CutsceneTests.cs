@@ -126,4 +126,49 @@ public class CutsceneTests : EngineTest {
 		EngineHost.RunSeconds (0.2f);
 		Assert.Equal ("Nivel 2", SceneManager.GetActiveScene ().name);
 	}
+
+	[Fact]
+	public void TheIntroShowsTheLogoAndThenTheFirstCaptionInTheirTimes () {
+		VariablesGlobales.idioma = 1;
+		IntroManager intro = new GameObject ("Intro Manager").AddComponent<IntroManager> ();
+		intro.camara = new GameObject ("Main Camera").transform;
+		intro.barca = new GameObject ("Barca").transform;
+		intro.olas1 = Panel ("Olas 1");
+		intro.olas2 = Panel ("Olas 2");
+		intro.logo = Panel ("Logo", true);
+		intro.tituloMambo = Panel ("Titulo Mambo");
+		intro.rotulo1 = new[] { Panel ("Rotulo 1 ES", true), Panel ("Rotulo 1 EN", true) };
+		intro.rotulo2 = new[] { Panel ("Rotulo 2 ES"), Panel ("Rotulo 2 EN") };
+		intro.desplazarTituloAnimator = new GameObject ("Titulo").AddComponent<Animator> ();
+		intro.lanchaAudio = new GameObject ("Lancha").AddComponent<AudioSource> ();
+		EngineHost.RunSeconds (0.5f);
+		Assert.False (intro.logo.activeSelf);
+		EngineHost.RunSeconds (1.5f);
+		Assert.True (intro.logo.activeSelf);
+		Assert.False (intro.rotulo1[1].activeSelf);
+
+		EngineHost.RunSeconds (2.5f);
+		Assert.False (intro.logo.activeSelf);
+		Assert.True (intro.rotulo1[1].activeSelf);
+		EngineHost.RunSeconds (1.5f);
+		Assert.False (intro.rotulo1[1].activeSelf);
+	}
+
+	[Fact]
+	public void TheReportCameraGoesDownToItsTargetWhenToldAndKeepsItsDepth () {
+		CamaraInforme1 camara = new GameObject ("Camara Informe").AddComponent<CamaraInforme1> ();
+		camara.transform.position = new Vector3 (0f, 5f, -10f);
+		camara.speed = 2f;
+		camara.target = new GameObject ("Target Camara Informe").transform;
+		camara.target.position = new Vector3 (0f, 1f, 0f);
+		EngineHost.RunSeconds (1f);
+		Assert.Equal (5f, camara.transform.position.y);
+
+		camara.SendMessage ("CamaraDown");
+		EngineHost.RunSeconds (1f);
+		Assert.InRange (camara.transform.position.y, 2.9f, 3.1f);
+		Assert.Equal (-10f, camara.transform.position.z);
+		EngineHost.RunSeconds (2f);
+		Assert.Equal (new Vector3 (0f, 1f, -10f), camara.transform.position);
+	}
 }

@@ -59,14 +59,14 @@ public class IntroManager : MonoBehaviour {
 
 		//Logo
 		if (contador > 1f && contador < 2.5) {
-
+			if(logo) logo.SetActive (true);
 		} else {
 			if(logo) logo.SetActive (false);
 		}
 
 		//Rótulo 1
 		if (contador > 3.5f && contador < 5.5) {
-			
+			if(rotulo1[VariablesGlobales.idioma]) rotulo1[VariablesGlobales.idioma].SetActive (true);
 		} else {
 			if(rotulo1[VariablesGlobales.idioma]) rotulo1[VariablesGlobales.idioma].SetActive (false);
 		}

@@ -13,7 +13,7 @@ public class CamaraInforme1 : MonoBehaviour {
 
 	void  Update (){
 		if (target.position.y < myTransform.position.y && down) {
-			myTransform.position = Vector2.MoveTowards (myTransform.position, target.position, Time.deltaTime * speed);
+			myTransform.position = Vector3.MoveTowards (myTransform.position, new Vector3 (target.position.x, target.position.y, myTransform.position.z), Time.deltaTime * speed);
 		}
 	}
 
