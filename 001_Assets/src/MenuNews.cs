@@ -20,7 +20,8 @@ public class MenuNews : MonoBehaviour
     {
         if (imagenCargada && !imagenMostrada && urlImagen.isDone && urlImagen.bytesDownloaded > 0)
         {
-            Sprite spr = Sprite.Create(urlImagen.texture, new Rect(0, 0, urlImagen.texture.width, urlImagen.texture.height),
+            Texture2D textura = urlImagen.texture;
+            Sprite spr = Sprite.Create(textura, new Rect(0, 0, textura.width, textura.height),
                 new Vector2(0.5f, 0.5f));
             imagenSprite.sprite = spr;
             imagenMostrada = true;

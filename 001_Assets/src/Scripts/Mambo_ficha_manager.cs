@@ -69,6 +69,7 @@ public class MamboFichaManager : MonoBehaviour
             if (gameObject.name == "Mambo Ficha 1")
             {
                 ficha.SetActive(true);
+                candado.SetActive(false);
                 VariablesGlobales.nombreNivel = "Nivel 1 Intro2";
             }
             if (gameObject.name == "Mambo Ficha 2" && PlayerPrefs.GetString("mision") != "nivel0")

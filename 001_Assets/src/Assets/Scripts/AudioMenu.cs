@@ -9,7 +9,7 @@ public class AudioMenu : MonoBehaviour {
     public GameObject canvasMenu;
     private float volumen;
     private float volumenPorCentual;
-    private float volumenFx;
+    private float[] volumenFx;
     private float volumenPorCentualFx;
 
 
@@ -35,10 +35,11 @@ public class AudioMenu : MonoBehaviour {
         }
 
         volumen = menuAudio.volume;
+        volumenFx = new float[fxAudio.Length];
         for (int i = 0; i < fxAudio.Length; i++)
         {
 
-            volumenFx = fxAudio[i].volume;
+            volumenFx[i] = fxAudio[i].volume;
         }
 
      
@@ -63,7 +64,7 @@ public class AudioMenu : MonoBehaviour {
         VariablesGlobales.__fx = PlayerPrefs.GetFloat("fx");
         for (int i = 0; i < fxAudio.Length; i++) {
 
-            volumenPorCentualFx = volumenFx * VariablesGlobales.__fx;
+            volumenPorCentualFx = volumenFx[i] * VariablesGlobales.__fx;
             fxAudio[i].volume = volumenPorCentualFx;
 
         }

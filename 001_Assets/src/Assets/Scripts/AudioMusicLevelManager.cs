@@ -23,7 +23,7 @@ public class AudioMusicLevelManager : MonoBehaviour {
 				volumenMusic [i] = audioMusic [i].volume;
 			}
 
-		volumenAlmacen = volumenMusic;
+		volumenMusic.CopyTo (volumenAlmacen, 0);
 		susurro = false;
 		hecho = false;
 		fundidoMusicLevel = false;

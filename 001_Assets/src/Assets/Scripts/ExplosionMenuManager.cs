@@ -12,6 +12,12 @@ public class ExplosionMenuManager : MonoBehaviour {
 
     }
 
+    void OnDisable () {
+
+        CancelInvoke("Activar");
+
+    }
+
     void Activar () {
 
         int n = Random.Range(0, explosion.Length);

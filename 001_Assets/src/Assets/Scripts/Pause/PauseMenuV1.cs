@@ -37,7 +37,7 @@ public class PauseMenuV1 : MonoBehaviour
 		player = GameObject.FindWithTag("Player");
 
 		playerRewired = ReInput.players.GetPlayer(playerId);
-		if (mainMenuSceneName == null)
+		if (string.IsNullOrEmpty(mainMenuSceneName))
 		{
 			Debug.Log("Debes de Añadir el nombre de la escena en el Inspector");
 		}
@@ -115,6 +115,7 @@ public class PauseMenuV1 : MonoBehaviour
 
 	void Continuar()
 	{
+		camaraPauseMenu.SetActive(false);
 		pauseEnabled = false;
 		Time.timeScale = 1f;
 		AudioListener.volume = 1f;
@@ -124,7 +125,7 @@ public class PauseMenuV1 : MonoBehaviour
 		}
 		else
 		{
-			Cursor.visible = false;
+			Cursor.visible = true;
 		}
 		fondo.SetActive(false);
 		Rifle2D._clickDisparoActive = true;

@@ -60,7 +60,6 @@ public class InformeNivel2Manager : MonoBehaviour
     {
         if(Input.anyKeyDown && !hecho)
         {
-            Invoke("FinInforme", 2f);
             player.SendMessage("PararMusica");
             scenefade.SendMessage("FadeOut");
             Invoke("FinInforme", 2f);
