@@ -401,4 +401,29 @@ public class SoldierTests : EngineTest, IDisposable {
 		Assert.True (kamikaze.transform.position.x < 4f);
 		NoExceptions ();
 	}
+
+	[Fact]
+	public void AKamikazeWithAClearViewTurnsAfterThePlayer () {
+		GameObject kamikaze = null, player = null;
+		EngineHost.Build (() => {
+			player = Player (0f, 0f);
+			LayerMask.SetLayerName (8, "Tree");
+			kamikaze = new GameObject ("Enemy Gordito");
+			kamikaze.tag = "Enemy";
+			kamikaze.transform.position = new Vector3 (6f, 0f, 0f);
+			kamikaze.AddComponent<SpriteRenderer> ();
+			kamikaze.AddComponent<BoxCollider2D> ().isTrigger = true;
+			kamikaze.AddComponent<Rigidbody2D> ().isKinematic = true;
+			Child (kamikaze, "Colliders", 0f, 0f);
+			IAEnemyGordito ia = kamikaze.AddComponent<IAEnemyGordito> ();
+			ia.VelocidadEnemigo = 1f;
+			ia.distancia = 0.8f;
+			ia.activadorCircle = new GameObject[0];
+		});
+		player.transform.position = new Vector3 (6f, 5f, 0f);
+		EngineHost.RunSeconds (2f);
+		Assert.True (kamikaze.transform.position.y > 1.5f);
+		Assert.Equal (6f, kamikaze.transform.position.x, 1);
+		NoExceptions ();
+	}
 }

@@ -31,9 +31,9 @@ public class IAEnemyGordito : MonoBehaviour {
 	void Update ()
     {
         RaycastHit2D hit = Physics2D.Linecast(transform.position, player.position, 1 << LayerMask.NameToLayer("Tree"));
-        if (hit.collider != null)
+        if (hit.collider == null)
         {
-            Debug.Log("Hay contacto visual con " + hit.collider.name);
+            Debug.Log("Hay contacto visual con " + player.name);
             calcularDireccion();
         }
         else
