@@ -296,8 +296,8 @@ public class SoldierTests : EngineTest, IDisposable {
 			Assert.Equal (0, Named ("Soldado Bunker(Clone)"));
 			player.transform.position = new Vector3 (11f, 0f, 0f);
 			EngineHost.RunSeconds (45f);
-			// BunkerSuelo.cs:52 releases while contador <= numeroEnemigos (6, doubled on hard): one more than the count.
-			Assert.Equal (easy ? 7 : 13, Named ("Soldado Bunker(Clone)"));
+			// BunkerSuelo releases numeroEnemigos soldiers (6, doubled on hard).
+			Assert.Equal (easy ? 6 : 12, Named ("Soldado Bunker(Clone)"));
 			player.transform.position = new Vector3 (20f, 0f, 0f);
 			Frames (2);
 			Assert.False (bunker.GetComponent<BunkerSuelo> ().IsInvoking ("InstanciarEnemyRespawn"));

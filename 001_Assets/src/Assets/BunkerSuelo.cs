@@ -49,7 +49,7 @@ public class BunkerSuelo : MonoBehaviour {
 	}
 
 	void InstanciarEnemyRespawn(){
-		if(!__enemyDead && !VariablesGlobales.FinNivel && Vector2.Distance(player.position, transform.position) < 4f && contador <= numeroEnemigos){
+		if(!__enemyDead && !VariablesGlobales.FinNivel && Vector2.Distance(player.position, transform.position) < 4f && contador < numeroEnemigos){
 			int pos = Random.Range (0, EnemyRespawn.Length);
 			Instantiate (EnemyRespawn[pos]);
 			contador ++;
