@@ -37,7 +37,7 @@ public class Respawn_12 : MonoBehaviour
     IEnumerator instanciarEnemyBasicRespawn()
     {
         yield return new WaitForSeconds(tiempoRespawn);
-        if(contadorRespawn >= 0)
+        if(contadorRespawn > 0)
         {
         Instantiate(enemyBasicRespawnPrefabs, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
         }
