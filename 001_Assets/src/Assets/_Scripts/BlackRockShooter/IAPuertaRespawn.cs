@@ -66,7 +66,7 @@ public class IAPuertaRespawn : MonoBehaviour {
 
 	void InstanciarEnemyRespawn(){
 
-		if (contador2 <= numeroEnemigos) {
+		if (contador2 < numeroEnemigos) {
 			StartCoroutine (Instanciar ());
 
 			contador2 += 1;
