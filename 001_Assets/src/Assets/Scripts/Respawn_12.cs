@@ -60,6 +60,7 @@ public class Respawn_12 : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         cabana.GetComponent<SpriteRenderer>().sprite = cabanaExplosion;
         GetComponent<Respawn_12>().enabled = false;
+        StopAllCoroutines();
     }
 
 

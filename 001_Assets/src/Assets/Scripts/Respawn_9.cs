@@ -60,6 +60,7 @@ public class Respawn_9 : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         cabana.GetComponent<SpriteRenderer>().sprite = cabanaExplosion;
         GetComponent<Respawn_9>().enabled = false;
+        StopAllCoroutines();
     }
 
 
