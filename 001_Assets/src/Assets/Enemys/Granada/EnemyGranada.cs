@@ -148,7 +148,7 @@ public class EnemyGranada : MonoBehaviour
 				animador.SetBool ("water", true);
 			}				
 		}
-		if (other.tag == "TargetGranadaNew") {	
+		if (other.tag == "TargetGranadaNew" && !activarOnda) {	
 			if (!water) {
 				animador.SetBool ("explosion", true);
 			}						
