@@ -140,7 +140,7 @@ public class GranadaNew : MonoBehaviour {
 			water = true;
 			animador.SetBool ("water", true);
 		}
-		if (other.tag == "TargetGranadaNew") {
+		if (other.tag == "TargetGranadaNew" && !activarOnda) {
 			if (!water) {
 				animador.SetBool ("explosion", true);
 			}
