@@ -96,7 +96,7 @@ public class IAEnemyTrincheraBunker : MonoBehaviour
 
 
 
-		int tiempoDeEspera = Random.Range (frecuenciaMinima, frecuenciaMaxima);
+		int tiempoDeEspera = Random.Range (frecuenciaMinima, frecuenciaMaxima + 1);
 
 		Invoke ("_disparandoFalse", tiempoDeEspera);
 

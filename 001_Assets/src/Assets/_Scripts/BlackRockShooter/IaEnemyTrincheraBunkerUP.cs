@@ -85,7 +85,7 @@ public class IaEnemyTrincheraBunkerUP : MonoBehaviour
 
 
 
-		int tiempoDeEspera = Random.Range (frecuenciaMinima, frecuenciaMaxima);
+		int tiempoDeEspera = Random.Range (frecuenciaMinima, frecuenciaMaxima + 1);
 
 		Invoke ("_disparandoFalse", tiempoDeEspera);
 
