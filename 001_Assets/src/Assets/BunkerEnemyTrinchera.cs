@@ -13,6 +13,7 @@ public class BunkerEnemyTrinchera : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 
 		if(other.tag == "Player" && muerto == false){
+			CancelInvoke("ActivarEnemy");
 			enemyTrinchera.SetActive(false);
 			Invoke("ActivarEnemyUp", 0.2f);
 		}
@@ -24,6 +25,7 @@ public class BunkerEnemyTrinchera : MonoBehaviour {
 
 	void OnTriggerExit2D(Collider2D other){
 		if(other.tag == "Player" && muerto == false){
+			CancelInvoke("ActivarEnemyUp");
 			enemyTrincheraUp.SetActive(false);
 			Invoke("ActivarEnemy", 0.2f);
 		}
