@@ -146,7 +146,7 @@ public class IAEnemyPatrol : MonoBehaviour {
 			
 
 		} 
-		else 
+		else if (estado == "PATRULLAR") 
 		{
 			
 			transform.position += Direccion * Time.deltaTime;
