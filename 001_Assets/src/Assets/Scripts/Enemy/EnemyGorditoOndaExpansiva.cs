@@ -22,6 +22,10 @@ public class EnemyGorditoOndaExpansiva : MonoBehaviour
 								other.SendMessage ("enemyDead");
 						}
 				}
-				explosion = true;						
+		}
+
+		void OnDisable ()
+		{
+				explosion = true;
 		}
 }
