@@ -166,6 +166,8 @@ public class HeavyEnemiesTests : EngineTest {
 		p.actorTe = Go ("Actor Te", null, "Untagged", false);
 		p.barca = Go ("Barca", mambo, "Untagged", false);
 		p.rotarAudio = mambo.AddComponent<AudioSource> ();
+		p.caidaAudio = mambo.AddComponent<AudioSource> ();
+		p.caidaAudioClip = new[] { new AudioClip () };
 		p.WaypointRipManager = Go ("Waypoint Rip Manager", null, "Untagged", false);
 		p.waypointRip = new[] { Go ("Rip 1").transform, Go ("Rip 2").transform, Go ("Rip 3").transform, Go ("Rip 4").transform };
 		p.ripPref = Prefab ("Rip");
@@ -289,6 +291,29 @@ public class HeavyEnemiesTests : EngineTest {
 		Assert.False (barra.activeSelf);
 		Assert.Equal ("Finish", tanque.tag);
 		Assert.Equal (964 * 3, VariablesGlobales.score);
+		Clean ();
+	}
+
+	[Fact]
+	public void AShellLandingJustOutsideTheKillRadiusKnocksMamboDown () {
+		PlayerPcAnimationManager mambo = null;
+		EngineHost.Build (() => {
+			mambo = Mambo (0f, 46f);
+			TanqueHangar (0f, 50f, null).tanqueSimple = true;
+		});
+		TargetBullet marca = null;
+		for (int i = 0; i < 150 && marca == null; i++) {
+			Frames (1);
+			marca = Object.FindObjectOfType<TargetBullet> ();
+		}
+		mambo.transform.position = marca.transform.position + new Vector3 (0.25f, 0f, 0f);
+		bool caida = false;
+		for (int i = 0; i < 100 && !caida; i++) {
+			Frames (1);
+			caida = mambo.GetComponent<Animator> ().GetBool ("caida");
+		}
+		Assert.True (caida);
+		Assert.False (PlayerPcAnimationManager._muerte);
 		Clean ();
 	}
 

@@ -86,7 +86,7 @@ public class TargetBullet : MonoBehaviour {
 				Invoke("restoExplosion", 0.3f);
 			}
 			_player.transform.parent.SendMessage("muertePlayer");
-		}else if(Vector2.Distance(_player.position, transform.position) < 0.2f){
+		}else if(Vector2.Distance(_player.position, transform.position) < 0.3f){
 			_player.transform.parent.SendMessage("ejecutarCaida");
 		}
 	}
