@@ -317,6 +317,30 @@ public class HeavyEnemiesTests : EngineTest {
 		Clean ();
 	}
 
+	[Fact]
+	public void TheTankTurretFiresAgainAfterItHasLostMambo () {
+		PlayerPcAnimationManager mambo = null;
+		IAEnemyTanque tanque = null;
+		EngineHost.Build (() => {
+			mambo = Mambo (-12f, 50f);
+			tanque = TanqueHangar (0f, 50f, null);
+			tanque.tanqueSimple = true;
+		});
+		GameObject torre = tanque.transform.FindChild ("Enemy Tanque Rotacion Fire").gameObject;
+		EngineHost.RunSeconds (0.5f);
+		// What the tank tells its turret when Mambo gets away (IAEnemyTanque.FixedUpdate).
+		torre.SendMessage ("PlayerPerdido");
+		EngineHost.RunSeconds (1f);
+		mambo.transform.position = new Vector3 (0f, 46f, 0f);
+		bool fire = false;
+		for (int i = 0; i < 100 && !fire; i++) {
+			Frames (1);
+			fire = torre.GetComponent<Animator> ().GetBool ("fire");
+		}
+		Assert.True (fire);
+		Clean ();
+	}
+
 	// ---------------------------------------------------------------- helicopter
 
 	static GameObject BombaPrefab () {

@@ -51,7 +51,7 @@ public class EnemyTanqueRotacionFire : MonoBehaviour {
         Invoke("PlayerPerdidoFalse",0.4f);
         if(!ruleta)
         {
-            CancelInvoke();
+            CancelInvoke("Ruleta");
             InvokeRepeating("Ruleta",0.8f,0.2f);
             ruleta= true;
         }
