@@ -154,6 +154,45 @@ public class BossTests : EngineTest, IDisposable {
 		return canion;
 	}
 
+	// The level-2 cannon boss: its red flash, trench colliders, damage bar, the zone that wakes it, the big cannon
+	// and the pointer detector that it marks when it dies.
+	static IACannionBossNivel2 CanionNivel2 (Vector3 at) {
+		GameObject go = Go ("Cannion Boss Nivel 2", null, "Enemy");
+		go.transform.position = at;
+		go.AddComponent<SpriteRenderer> ();
+		go.AddComponent<Animator> ();
+		go.AddComponent<PolygonCollider2D> ().isTrigger = true;
+		AudioSource Sonido () {
+			AudioSource a = go.AddComponent<AudioSource> ();
+			a.clip = AudioClip.Create ("sound", 44100, 1, 44100, false);
+			return a;
+		}
+		Sonido ();
+		go.AddComponent<ManagerSystemPoint> ().boos = true;
+		Go ("Canion Boss Rojo", go, "Untagged", false);
+		Go ("Colliders Trincheras", go);
+		Barra (go, 10);
+		IACannionBossNivel2 canion = go.AddComponent<IACannionBossNivel2> ();
+		canion.enemyBulletPref = Prefab ("Enemy Bullet");
+		canion.explosionPref = Prefab ("Explosion").transform;
+		canion.ondaExpansivaPP = Go ("Onda Expansiva Boss", null, "Untagged", false);
+		canion.spriteCanionStandby = Sprites (11);
+		canion.humoPref = Prefab ("Humo Boss");
+		canion.waypointHumoPref = Go ("Waypoint Humo", go).transform;
+		canion.waypoints = Enumerable.Range (0, 11).Select (i => Go ("Waypoint " + i, go).transform).ToArray ();
+		canion.bigCanon = Go ("Big Canon", go);
+		canion.colisionDetect = Go ("Colision Detect", go);
+		canion.colisionDetect.AddComponent<BoxCollider2D> ().isTrigger = true;
+		canion.colisionDetect.AddComponent<CannionBossColliderDetect> ();
+		canion.detectarPuntero = Go ("Detectar Puntero", go);
+		canion.detectarPuntero.AddComponent<CambiarTag> ();
+		canion.explosionAudio = Sonido ();
+		canion.impactoAudio = Sonido ();
+		canion.animationTime = 1f;
+		canion.tiempoAnimation = 0.5f;
+		return canion;
+	}
+
 	// The level-1 mission report on the report camera: a phone call that any key skips to the next scene.
 	static GameObject CamaraInforme (string siguienteEscena) {
 		GameObject go = Go ("Camara Informe", null, "Untagged", false);
@@ -465,6 +504,21 @@ public class BossTests : EngineTest, IDisposable {
 		Hit (n.torretas[2].gameObject, "Tnt");
 		HastaFinNivel (3f);
 		Assert.True (VariablesGlobales.FinNivel);
+		SinErrores ();
+	}
+
+	[Fact]
+	public void AGrenadeOnTheLevel2CannonHitsItWithItsImpactSound () {
+		Empezar (false);
+		IACannionBossNivel2 canion = null;
+		EngineHost.Build (() => {
+			Mambo (new Vector3 (0f, -12f, 0f), null, null, null);
+			canion = CanionNivel2 (new Vector3 (0f, 0f, 0f));
+		});
+		EngineHost.RunSeconds (1.5f);
+		Hit (canion.gameObject, "Granada");
+		Assert.True (canion.impactoAudio.isPlaying);
+		Assert.True (canion.explosionAudio.isPlaying);
 		SinErrores ();
 	}
 }

@@ -98,7 +98,7 @@ public class IACannionBossNivel2 : MonoBehaviour
             Destroy(other.gameObject);
         }
 
-        if (!__enemyDead && other.gameObject.tag == "Bullet" || other.tag == "Graanada" || other.tag == "Tnt" || other.tag == "Bazoka")
+        if (!__enemyDead && other.gameObject.tag == "Bullet" || other.tag == "Granada" || other.tag == "Tnt" || other.tag == "Bazoka")
         {
             impactoAudio.Play();
             bunkerRojo.SetActive(true);
