@@ -24,7 +24,7 @@ public class Ametralladora : MonoBehaviour
 	
 	void EnviarDestino()
 	{
-		GameObject unaBala = (GameObject) Instantiate(balaPrefabs, transform.position, Quaternion.FromToRotation(transform.position, destino.position));
+		GameObject unaBala = (GameObject) Instantiate(balaPrefabs, transform.position, Quaternion.FromToRotation(Vector3.right, destino.position - transform.position));
 		
 		unaBala.transform.GetChild(0).SendMessage("DestinoTrue", destino);
 	}
