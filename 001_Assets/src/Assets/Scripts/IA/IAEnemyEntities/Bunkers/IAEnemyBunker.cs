@@ -223,7 +223,7 @@ public class IAEnemyBunker : MonoBehaviour {
 
 			if(enemyFuego.Length != 0 && _enemyFuego)
 			{
-				enemys = UnityEngine.Random.Range(0,enemyFuego.Length);
+				enemys = UnityEngine.Random.Range(0,enemyFuego.Length + 1);
 				for(int i = 0; i < enemys; i++)
 				{
 					enemyFuego[i].SetActive(true);
