@@ -15,7 +15,7 @@ public class Nivel1Fondo3 : MonoBehaviour
 			patrullasNumber = patrullasNumber * 2;
 		}
 		
-		InvokeRepeating("InstanciarEnemigos", 0, respawnTime);
+		Invoke("InstanciarEnemigos", 0);
 	}
 	
 	void InstanciarEnemigos()
@@ -29,6 +29,7 @@ public class Nivel1Fondo3 : MonoBehaviour
 			{
 				Instantiate(enemy[i]);
 			}
+			Invoke("InstanciarEnemigos", respawnTime);
 		}
 		else
 		{
