@@ -176,6 +176,7 @@ public class TanquePro : MonoBehaviour {
                     vida++;
                     barraDamage.SendMessage("BarraDamageBullet", vida);
                     SPR.color = new Color(1, (float)(0.9), (float)(0.9), 1);
+                    t = 0.7f;
                     dañoRojo = true;
             }
             else
