@@ -42,7 +42,7 @@ public class Boo2Cabina : MonoBehaviour
         }
         else
         {
-            bulletRandom = Random.Range(4, 6);
+            bulletRandom = Random.Range(4f, 6f);
         }
         Invoke("Disparar", bulletRandom);
     }
