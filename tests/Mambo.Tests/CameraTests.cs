@@ -56,6 +56,38 @@ public class CameraTests : EngineTest {
 	}
 
 	[Fact]
+	public void AtTheRightCameraStopTheCameraHoldsAndFollowsThePlayerBackLeft () {
+		PlayerPcAnimationManager._muerte = false;
+		CameraFollowAction.followTotal = true;
+		GameObject player = null;
+		Camera camera = null;
+		EngineHost.Build (() => {
+			player = Player (Vector2.zero);
+			camera = MainCamera (1f);
+			CameraFollowAction follow = camera.GetComponent<CameraFollowAction> ();
+			follow.tope = true;
+			follow.topeMaximo = 100f;
+			BoxCollider2D vista = camera.gameObject.AddComponent<BoxCollider2D> ();
+			vista.size = new Vector2 (2f, 2f);
+			vista.isTrigger = true;
+			camera.gameObject.AddComponent<Rigidbody2D> ().isKinematic = true;
+			GameObject tope = new GameObject ("Tope Camera Right");
+			tope.tag = "TopeCameraRight";
+			tope.transform.position = new Vector3 (3f, 0f, 0f);
+			tope.AddComponent<BoxCollider2D> ().size = new Vector2 (0.2f, 10f);
+		});
+
+		Walk (player, new Vector2 (0.04f, 0f), 100);
+		Frames (100);
+		Assert.InRange (camera.transform.position.x, 1.8f, 2f);
+
+		Walk (player, new Vector2 (-0.04f, 0f), 150);
+		Frames (100);
+		Assert.InRange (camera.transform.position.x, -2f, -1.5f);
+		Assert.Empty (EngineHost.log.FindAll (l => l.StartsWith ("Error") || l.StartsWith ("Exception")));
+	}
+
+	[Fact]
 	public void AZoomZoneZoomsInWithTheMountainParallaxAndLeavingItZoomsBack () {
 		PlayerPcAnimationManager._muerte = false;
 		VariablesGlobales.respawnNivel1 = false;

@@ -172,7 +172,7 @@ public class CameraFollowAction : MonoBehaviour {
 							if(!topeleft || !topeRight){
 								if(!topeleft && !topeRight){
 									transform.Translate(deltax * Time.deltaTime, 0f, 0f);
-								}else if(transform.position.x < target.position.x && !topeRight){
+								}else if((transform.position.x < target.position.x && !topeRight) || (transform.position.x > target.position.x && !topeleft)){
 									transform.Translate(deltax * Time.deltaTime, 0f, 0f);
 								}
 							}else{
