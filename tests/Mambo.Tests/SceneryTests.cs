@@ -314,4 +314,53 @@ public class SceneryTests : EngineTest {
 		Assert.Equal (2, cartel.GetComponent<SpriteRenderer> ().sortingOrder);
 		AssertClean ();
 	}
+
+	[Fact]
+	public void TheCatRunsAndMeowsWhenTouchedAndMeowsAgainWhenTheGagLetsThePlayerTouchItOnceMore () {
+		PlayerPcAnimationManager._muerte = false;
+		GameObject player = null;
+		Gato gato = null;
+		EngineHost.Build (() => {
+			player = Body ("Mambo", "Player", new Vector2 (0f, 1.5f), Vector2.zero);
+			player.AddComponent<SpriteRenderer> ();
+			GameObject go = new GameObject ("Gato");
+			go.transform.position = new Vector3 (0f, 3f, 0f);
+			go.AddComponent<SpriteRenderer> ();
+			go.AddComponent<Animator> ();
+			Trigger<PolygonCollider2D> (go);
+			gato = go.AddComponent<Gato> ();
+			gato.waypoints = new GameObject ("Waypoint Gato").transform;
+			gato.waypoints.position = new Vector3 (1f, 3f, 0f);
+			gato.gatoMiau = Child (go, "Miau", false);
+			gato.susto = Sound (go);
+			gato.miau = Sound (go);
+			gato.muerteAudio = Sound (go);
+			gato.pisadaAudio = Sound (go);
+			gato.pisadaClip = new[] { new AudioClip () };
+			GameObject gag = new GameObject ("Gato Gag");
+			gag.transform.position = new Vector3 (-3f, 0f, 0f);
+			Trigger<BoxCollider2D> (gag);
+			Child (gag, "Actor Mambo", false);
+			gag.AddComponent<GatoGag> ().gato = go;
+		});
+
+		player.transform.position = new Vector3 (0f, 2.5f, 0f);
+		Frames (5);
+		Assert.False (Rifle2D._clickDisparoActive);
+		Assert.True (gato.susto.isPlaying);
+		EngineHost.RunSeconds (1.5f);
+		Assert.InRange (gato.transform.position.x, 0.9f, 1f);
+		Assert.True (gato.gatoMiau.activeSelf);
+		EngineHost.RunSeconds (1.5f);
+		Assert.False (gato.gatoMiau.activeSelf);
+
+		player.transform.position = new Vector3 (-3f, 0f, 0f);
+		Frames (5);
+		Assert.True (Rifle2D._clickDisparoActive);
+		player.transform.position = new Vector3 (1f, 2.5f, 0f);
+		Frames (5);
+		Assert.False (Rifle2D._clickDisparoActive);
+		Assert.True (gato.gatoMiau.activeSelf);
+		AssertClean ();
+	}
 }

@@ -159,6 +159,7 @@ public class Gato : MonoBehaviour
 	void ActivarColider(){
 		Rifle2D._clickDisparoActive = true;
 		colider.enabled = true;
+		hecho = false;
 	}
 
 	void PermisoGranada(){
