@@ -25,6 +25,8 @@ public class ManagerGallinas : MonoBehaviour
 
     void Picotear()
     {
+        gallinas6Audio.Stop();
+        gallinas3Audio.Stop();
         if (GallinasVivas > 0)
         {
             estado = "picotear";

@@ -181,48 +181,53 @@ public class SceneryTests : EngineTest {
 		AssertClean ();
 	}
 
+	// A flock as the levels place it: its manager with the flock's sounds, and one chicken for each slot of gallinas in
+	// a group below it, each pecking in a row at its home waypoint with a far one to run to.
+	static ManagerGallinas Flock (GallinaDeGrupo[] gallinas) {
+		ManagerGallinas manager = new GameObject ("Gallinas").AddComponent<ManagerGallinas> ();
+		manager.gallinas6Audio = Sound (manager.gameObject);
+		manager.gallinas3Audio = Sound (manager.gameObject);
+		manager.gallinaUnica = Sound (manager.gameObject);
+		manager.gallinaAsustada = Sound (manager.gameObject);
+		manager.gallinaMuerte = Sound (manager.gameObject);
+		manager.GallinasVivas = gallinas.Length;
+		GameObject grupo = Child (manager.gameObject, "Grupo");
+		for (int i = 0; i < gallinas.Length; i++) {
+			GameObject go = Child (grupo, "Gallina");
+			go.tag = "Enemy";
+			go.transform.position = new Vector3 (i, 5f, 0f);
+			go.AddComponent<SpriteRenderer> ();
+			go.AddComponent<Animator> ();
+			Trigger<BoxCollider2D> (go).size = new Vector2 (0.2f, 0.2f);
+			go.AddComponent<Rigidbody2D> ().isKinematic = true;
+			Child (go, "Sombra");
+			GallinaDeGrupo gallina = go.AddComponent<GallinaDeGrupo> ();
+			GameObject casa = new GameObject ("Waypoint Casa");
+			casa.transform.position = new Vector3 (i, 5f, 0f);
+			GameObject lejos = new GameObject ("Waypoint Lejos");
+			lejos.transform.position = new Vector3 (i, 7f, 0f);
+			gallina.waypoints = new[] { casa, lejos };
+			gallina.coliderMuerte = Child (go, "Colider Muerte", false);
+			Trigger<CircleCollider2D> (gallina.coliderMuerte).radius = 1.2f;
+			gallina.coliderMuerte.AddComponent<GallinaMuerteHuir> ();
+			gallinas[i] = gallina;
+		}
+		return manager;
+	}
+
 	[Fact]
 	public void TheFlockRunsWhenThePlayerComesAndAShotChickenDiesAndScaresItsNeighbour () {
 		ManagerGallinas manager = null;
 		GallinaDeGrupo[] gallinas = new GallinaDeGrupo[3];
 		GameObject player = null;
 		EngineHost.Build (() => {
-			manager = new GameObject ("Gallinas").AddComponent<ManagerGallinas> ();
-			manager.gallinas6Audio = Sound (manager.gameObject);
-			manager.gallinas3Audio = Sound (manager.gameObject);
-			manager.gallinaUnica = Sound (manager.gameObject);
-			manager.gallinaAsustada = Sound (manager.gameObject);
-			manager.gallinaMuerte = Sound (manager.gameObject);
-			manager.GallinasVivas = 3;
-			GameObject grupo = Child (manager.gameObject, "Grupo");
-			GameObject[] cuerpos = new GameObject[3];
-			for (int i = 0; i < 3; i++) {
-				GameObject go = Child (grupo, "Gallina");
-				go.tag = "Enemy";
-				go.transform.position = new Vector3 (i, 5f, 0f);
-				go.AddComponent<SpriteRenderer> ();
-				go.AddComponent<Animator> ();
-				Trigger<BoxCollider2D> (go).size = new Vector2 (0.2f, 0.2f);
-				go.AddComponent<Rigidbody2D> ().isKinematic = true;
-				Child (go, "Sombra");
-				GallinaDeGrupo gallina = go.AddComponent<GallinaDeGrupo> ();
-				GameObject casa = new GameObject ("Waypoint Casa");
-				casa.transform.position = new Vector3 (i, 5f, 0f);
-				GameObject lejos = new GameObject ("Waypoint Lejos");
-				lejos.transform.position = new Vector3 (i, 7f, 0f);
-				gallina.waypoints = new[] { casa, lejos };
-				gallina.coliderMuerte = Child (go, "Colider Muerte", false);
-				Trigger<CircleCollider2D> (gallina.coliderMuerte).radius = 1.2f;
-				gallina.coliderMuerte.AddComponent<GallinaMuerteHuir> ();
-				gallinas[i] = gallina;
-				cuerpos[i] = go;
-			}
-			GameObject zona = Child (grupo, "Zona Gallinas");
+			manager = Flock (gallinas);
+			GameObject zona = Child (gallinas[0].transform.parent.gameObject, "Zona Gallinas");
 			zona.transform.position = new Vector3 (1f, 3.5f, 0f);
 			Trigger<BoxCollider2D> (zona).size = new Vector2 (4f, 1f);
 			GallinaZonaCollider zonaCollider = zona.AddComponent<GallinaZonaCollider> ();
 			zonaCollider.grupo = true;
-			zonaCollider.gallinasGrupoGrupo = cuerpos;
+			zonaCollider.gallinasGrupoGrupo = System.Array.ConvertAll (gallinas, g => g.gameObject);
 			player = Body ("Mambo", "Player", new Vector2 (1f, 2f), new Vector2 (0f, 3f));
 		});
 
@@ -253,6 +258,34 @@ public class SceneryTests : EngineTest {
 		Assert.InRange (gallinas[2].transform.position.y, 6.75f, 7f);
 		Assert.InRange (gallinas[0].transform.position.y, 6.75f, 7f);
 		Assert.False (gallinas[0].coliderMuerte.activeSelf);
+		AssertClean ();
+	}
+
+	[Fact]
+	public void AsTheFlockIsShotDownItsPeckingLoopGivesWayToTheSmallerOneAndThenStops () {
+		ManagerGallinas manager = null;
+		GallinaDeGrupo[] gallinas = new GallinaDeGrupo[4];
+		EngineHost.Build (() => {
+			manager = Flock (gallinas);
+			manager.gallinas6Audio.loop = true;
+			manager.gallinas6Audio.playOnAwake = true;
+		});
+		Frames (5);
+		Assert.True (manager.gallinas6Audio.isPlaying);
+
+		Body ("Bullet", "Bullet", new Vector2 (0f, 4f), new Vector2 (0f, 10f));
+		Frames (20);
+		Assert.Equal (3, manager.GallinasVivas);
+		Assert.True (manager.gallinas3Audio.isPlaying);
+		Assert.False (manager.gallinas6Audio.isPlaying);
+
+		for (int i = 1; i < 4; i++) {
+			Body ("Bullet", "Bullet", new Vector2 (i, 4f), new Vector2 (0f, 10f));
+			Frames (20);
+		}
+		Assert.Equal (0, manager.GallinasVivas);
+		Assert.False (manager.gallinas6Audio.isPlaying);
+		Assert.False (manager.gallinas3Audio.isPlaying);
 		AssertClean ();
 	}
 
