@@ -396,4 +396,22 @@ public class SceneryTests : EngineTest {
 		Assert.True (gato.gatoMiau.activeSelf);
 		AssertClean ();
 	}
+
+	[Fact]
+	public void ASpriteThatFadesAtOnceFadesOverItsDurationFromWhenItAppears () {
+		EngineHost.RunSeconds (8f);
+		SpriteRenderer sprite = null;
+		EngineHost.Build (() => {
+			GameObject go = new GameObject ("Humo");
+			sprite = go.AddComponent<SpriteRenderer> ();
+			go.AddComponent<SpriteFade> ().fadeInmediato = true;
+		});
+		Frames (1);
+		Assert.True (sprite.color.a > 0.99f);
+		EngineHost.RunSeconds (2.5f);
+		Assert.InRange (sprite.color.a, 0.45f, 0.55f);
+		EngineHost.RunSeconds (3f);
+		Assert.Equal (0f, sprite.color.a);
+		AssertClean ();
+	}
 }

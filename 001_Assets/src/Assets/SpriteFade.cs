@@ -20,6 +20,7 @@ public class SpriteFade : MonoBehaviour
         if (fadeInmediato)
         {
             fade = true;
+            startTime = Time.time;
         }
 	}
 	
