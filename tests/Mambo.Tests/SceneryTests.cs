@@ -414,4 +414,25 @@ public class SceneryTests : EngineTest {
 		Assert.Equal (0f, sprite.color.a);
 		AssertClean ();
 	}
+
+	[Fact]
+	public void TheGuideArrowOfATurnedSignSlidesTheWayItPointsTowardTheCross () {
+		Transform flecha = null;
+		EngineHost.Build (() => {
+			GameObject guia = new GameObject ("Guia");
+			guia.transform.rotation = Quaternion.Euler (0f, 0f, 90f);
+			GameObject go = Child (guia, "Flecha");
+			go.AddComponent<SpriteRenderer> ();
+			FlechaCruz flechaCruz = go.AddComponent<FlechaCruz> ();
+			flechaCruz.cruz = new GameObject ("Cruz").transform;
+			flechaCruz.cruz.position = new Vector3 (-10f, 0f, 0f);
+			flechaCruz.distancia = 1f;
+			flechaCruz.velocidad = 1f;
+			flecha = go.transform;
+		});
+		EngineHost.RunSeconds (1f);
+		Assert.InRange (flecha.position.x, -1.05f, -0.95f);
+		Assert.Equal (0f, flecha.position.y, 4);
+		AssertClean ();
+	}
 }

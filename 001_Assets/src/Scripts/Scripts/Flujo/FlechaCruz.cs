@@ -16,7 +16,7 @@ public class FlechaCruz : MonoBehaviour {
         if (Distan > distancia)
         {
             Debug.Log("En distancia");
-            transform.Translate(transform.up * Time.deltaTime * velocidad);
+            transform.Translate(Vector3.up * Time.deltaTime * velocidad);
         
         } else {
             Debug.Log("Reseteando");
