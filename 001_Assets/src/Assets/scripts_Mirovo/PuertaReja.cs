@@ -56,7 +56,7 @@ public class PuertaReja : MonoBehaviour
 		} 
 
 
-		if (contador > 10 && !puertaActiva) 
+		if (contador > damageBullet && !puertaActiva) 
 		{
 
 			barraDamage.SetActive (false);
