@@ -205,7 +205,7 @@ public class Gallina : MonoBehaviour {
             comido = true;
         }
 
-        if (other.tag == "Enemy")
+        if (other.tag == "Enemy" && !_enemyDead)
         {
             SiguienteWaypoint();
         }

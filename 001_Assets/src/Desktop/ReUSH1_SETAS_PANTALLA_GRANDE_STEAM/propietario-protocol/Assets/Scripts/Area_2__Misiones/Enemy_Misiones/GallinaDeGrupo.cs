@@ -153,7 +153,7 @@ public class GallinaDeGrupo : MonoBehaviour
             }
         }
 
-        if (other.tag == "Enemy")
+        if (other.tag == "Enemy" && !_enemyDead)
         {
             SiguienteWaypoint();
         }
