@@ -25,7 +25,7 @@ public class GestualMambo : MonoBehaviour {
 				trigger.SetActive (true);
 				contadorMiedo++;
 			}
-			if (other.tag == "Player" && contadorMiedo > 7) {
+			else if (other.tag == "Player" && contadorMiedo > 7) {
 				player.SendMessage ("DeVerdad");
 			}
 			break;
