@@ -140,10 +140,11 @@ public class LivesTests : EngineTest {
 		});
 	}
 
-	static void Checkpoint (PlayerPcAnimationManager p) {
+	// yRespawn: where the level puts Mambo back once the checkpoint is reached; at 0 he lands inside its trigger.
+	static void Checkpoint (PlayerPcAnimationManager p, float yRespawn = 1) {
 		GameObject respawn = new GameObject ("Respawn");
 		respawn.tag = "Respawn";
-		respawn.transform.position = new Vector3 (4, 1, 0);
+		respawn.transform.position = new Vector3 (4, yRespawn, 0);
 		GameObject bandera = new GameObject ("CheckPoint1");
 		bandera.transform.position = new Vector3 (4, 0.5f, 0);
 		bandera.AddComponent<Animator> ();
@@ -307,6 +308,21 @@ public class LivesTests : EngineTest {
 		Assert.Equal (150, VariablesGlobales.score);
 		Assert.True (GameObject.Find ("CheckPoint1").GetComponent<Animator> ().GetBool ("izar"));
 		Assert.False (UnityEngine.Object.FindObjectOfType<CajonesVida> ().cajonVida[0].activeSelf);
+		Assert.DoesNotContain (EngineHost.log, l => l.StartsWith ("Exception"));
+	}
+
+	[Fact]
+	public void ComingBackOntoTheReachedCheckpointAfterADeathThrowsNothing () {
+		Partida (false, 2, p => Checkpoint (p, 0));
+		Input.SetAxis ("Horizontal", 1);
+		EngineHost.RunSeconds (5);
+		Input.SetAxis ("Horizontal", 0);
+		EngineHost.Frame ();
+		Assert.True (VariablesGlobales.respawnNivel2);
+		Golpe ();
+		EngineHost.RunSeconds (8.5f);
+		Assert.Equal (new Vector3 (4, 0, 0), Mambo ().transform.position);
+		EngineHost.RunSeconds (3);
 		Assert.DoesNotContain (EngineHost.log, l => l.StartsWith ("Exception"));
 	}
 

@@ -61,7 +61,7 @@ public class PlayerRespawn : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D other){
 		if (other.tag == "Player") {
-			if (Time.time > 3) {
+			if (Time.timeSinceLevelLoad > 3) {
 				if (!VariablesGlobales.respawnNivel1) {
 					mamboCara.SendMessage ("ManagerCara", "alegre");
 				}
