@@ -62,7 +62,8 @@ public class PlayerRespawn : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 		if (other.tag == "Player") {
 			if (Time.timeSinceLevelLoad > 3) {
-				if (!VariablesGlobales.respawnNivel1) {
+				bool alcanzado = nombreRespawnNivel == "respawnNivel2" ? VariablesGlobales.respawnNivel2 : nombreRespawnNivel == "respawnNivel3" ? VariablesGlobales.respawnNivel3 : VariablesGlobales.respawnNivel1;
+				if (!alcanzado) {
 					mamboCara.SendMessage ("ManagerCara", "alegre");
 				}
 				Invoke ("PararAlegria", 2);
