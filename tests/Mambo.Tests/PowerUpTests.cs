@@ -152,6 +152,20 @@ public class PowerUpTests : EngineTest {
 	}
 
 	[Fact]
+	public void ABoxTouchedAsSoonAsItAppearsIsTakenWithASmile () {
+		PlayerPcAnimationManager mambo = Partida ("speed");
+		ManagerPowerUp hud = GameObject.FindObjectOfType<ManagerPowerUp> ();
+		EngineHost.Build (() => Caja (hud, mambo.transform.position.x, "ratio"));
+		EngineHost.RunSeconds (1);
+		Assert.True (Hueco (1).activeSelf);
+		Assert.True (mambo.mamboCara.GetComponent<Animator> ().GetBool ("alegre"));
+		Input.SetAxis ("Horizontal", 1);
+		EngineHost.RunSeconds (1.5f);
+		Input.SetAxis ("Horizontal", 0);
+		Assert.False (GameObject.Find ("Caja PowerUp ratio").GetComponent<BoxCollider2D> ().enabled);
+	}
+
+	[Fact]
 	public void InvulnerableMakesHitsHarmlessUntilItEnds () {
 		PlayerPcAnimationManager mambo = Partida ("invulnerable");
 		Lanzar ();

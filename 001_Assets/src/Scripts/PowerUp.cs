@@ -96,6 +96,9 @@ public class PowerUp : MonoBehaviour {
 						enviar = "speed";
 					}
 					canvasPowerUp.SendMessage ("ActivarPowerUp", enviar);
+					if (!mamboCara) {
+						mamboCara = GameObject.FindWithTag("Mambo Cara");
+					}
 					mamboCara.SendMessage ("ManagerCara", "alegre");
 					Invoke ("PararAlegria", 2);
 					GetComponent<SpriteRenderer>().sprite = abierto;
