@@ -160,10 +160,10 @@ public class LivesTests : EngineTest {
 		respawnPlayer.nombreRespawnNivel = "respawnNivel2";
 	}
 
-	static void Cajon (PlayerPcAnimationManager p) {
+	static void Cajon (PlayerPcAnimationManager p, float x = 2) {
 		GameObject cajones = new GameObject ("Cajones Vida");
 		GameObject cajon = new GameObject ("Vidas Cajon");
-		cajon.transform.position = new Vector3 (2, 0, 0);
+		cajon.transform.position = new Vector3 (x, 0, 0);
 		cajon.AddComponent<SpriteRenderer> ();
 		cajon.AddComponent<AudioSource> ();
 		cajon.AddComponent<BoxCollider2D> ().isTrigger = true;
@@ -308,6 +308,15 @@ public class LivesTests : EngineTest {
 		Assert.Equal (150, VariablesGlobales.score);
 		Assert.True (GameObject.Find ("CheckPoint1").GetComponent<Animator> ().GetBool ("izar"));
 		Assert.False (UnityEngine.Object.FindObjectOfType<CajonesVida> ().cajonVida[0].activeSelf);
+		Assert.DoesNotContain (EngineHost.log, l => l.StartsWith ("Exception"));
+	}
+
+	[Fact]
+	public void ALifeCrateReachedInTheLevelsFirstSecondsGivesOneLifeAndASmile () {
+		Input.SetAxis ("Horizontal", 1);
+		Partida (false, 1, p => Cajon (p, 1));
+		Assert.Equal (2, VariablesGlobales.vidas);
+		Assert.True (Mambo ().mamboCara.GetComponent<Animator> ().GetBool ("alegre"));
 		Assert.DoesNotContain (EngineHost.log, l => l.StartsWith ("Exception"));
 	}
 

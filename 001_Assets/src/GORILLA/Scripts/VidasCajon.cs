@@ -61,6 +61,8 @@ public class VidasCajon : MonoBehaviour {
 		
 			if (!vidaExtra) {
 				VariablesGlobales.vidas++;
+				if (!mamboCara)
+					CargarMamboCara ();
 				mamboCara.SendMessage ("ManagerCara", "alegre");
 				Invoke ("PararAlegria", 2F);
 				GUICamara.SendMessage ("FadeExit");
