@@ -174,6 +174,20 @@ public class WeaponTests : EngineTest, System.IDisposable {
 	}
 
 	[Fact]
+	public void ACrateReachedInTheLevelsFirstSecondsGivesItsWeaponAndASmile () {
+		PlayerTests.Level l = PlayerTests.BuildLevel (Vector3.zero);
+		Arsenal a = BuildArsenal (l);
+		Crate (a, "Granada", new Vector3 (1f, 0f, 0f));
+		EngineHost.RunSeconds (2.1f);
+		Input.SetAxis ("Horizontal", 1f);
+		EngineHost.RunSeconds (0.6f);
+		Input.SetAxis ("Horizontal", 0f);
+		Assert.Equal (3, ManagerWeapon.contadorGranadas);
+		Assert.True (l.face.GetComponent<Animator> ().GetBool ("alegre"));
+		Assert.Equal ("", PlayerTests.Errors ());
+	}
+
+	[Fact]
 	public void AGrenadeBeyondItsRangeIsRefusedWithTheErrorSound () {
 		PlayerTests.Level l = PlayerTests.BuildLevel (Vector3.zero);
 		Arsenal a = BuildArsenal (l);

@@ -52,6 +52,9 @@ public class GranadasCajon : MonoBehaviour {
 		//ENTRA DENTRO DEL CAJON
 		if (other.tag == "Player" && !hecho) {
 			cajonAudio.Play ();
+			if (!mamboCara) {
+				CargarMamboCara ();
+			}
 			mamboCara.SendMessage ("ManagerCara", "alegre");
 			Invoke ("PararAlegria", 2f);
 			GetComponent<SpriteRenderer> ().sprite = abierto;
