@@ -139,9 +139,11 @@ public class WeaponTests : EngineTest, System.IDisposable {
 		return a.slots.Where (s => s.activeSelf).Select (s => s.name + ":" + s.transform.GetChild (0).GetComponent<Text> ().text).ToArray ();
 	}
 
-	// The next weapon: "Change Weapon" (Rewired) on Windows, the right mouse button on Linux and macOS, as SelectWeapon reads it.
-	static void ChangeWeapon () {
-		PlayerTests.Press (Application.platform == RuntimePlatform.LinuxPlayer || Application.platform == RuntimePlatform.OSXPlayer ? "Right Mouse" : "Change Weapon");
+	// The next weapon: "Change Weapon" (Rewired) on Windows, the right mouse button on Linux and macOS, as SelectWeapon reads it;
+	// times presses follow one another frame after frame.
+	static void ChangeWeapon (int times = 1) {
+		for (int i = 0; i < times; i++)
+			PlayerTests.Press (Application.platform == RuntimePlatform.LinuxPlayer || Application.platform == RuntimePlatform.OSXPlayer ? "Right Mouse" : "Change Weapon");
 		Frames (10);
 	}
 
@@ -185,6 +187,20 @@ public class WeaponTests : EngineTest, System.IDisposable {
 		Assert.Equal (3, ManagerWeapon.contadorGranadas);
 		Assert.True (l.face.GetComponent<Animator> ().GetBool ("alegre"));
 		Assert.Equal ("", PlayerTests.Errors ());
+	}
+
+	[Fact]
+	public void TwoQuickWeaponChangesGoRoundTheSlotsOnce () {
+		PlayerTests.Level l = PlayerTests.BuildLevel (Vector3.zero);
+		Arsenal a = BuildArsenal (l);
+		EngineHost.RunSeconds (2.1f);
+		a.canvas.SendMessage ("CajonRecogido", "Granada");
+		Frames (10);
+		ChangeWeapon (2);
+		Assert.Equal (a.slots[0].transform.position, a.select.transform.position);
+		Assert.Equal ("AK 47", SelectWeapon.armaSeleccionada);
+		ChangeWeapon ();
+		Assert.Equal ("Granada", SelectWeapon.armaSeleccionada);
 	}
 
 	[Fact]

@@ -54,6 +54,7 @@ public class SelectWeapon : MonoBehaviour {
 
         void DesplazarSelect () {
 
+            containersActivos = 0;
             for (int i = 0; i < container.Length; i++)
             {
                 if (container[i].gameObject.activeInHierarchy)
