@@ -204,6 +204,24 @@ public class WeaponTests : EngineTest, System.IDisposable {
 	}
 
 	[Fact]
+	public void AGrenadeKillsATrenchHutEnemy () {
+		PlayerTests.Level l = PlayerTests.BuildLevel (Vector3.zero);
+		Arsenal a = BuildArsenal (l);
+		GameObject enemy = Enemy (new Vector3 (2f, 1f, 0f));
+		enemy.tag = "Enemy Trinchera Caseta";
+		EngineHost.RunSeconds (2.1f);
+		a.canvas.SendMessage ("CajonRecogido", "Granada");
+		Frames (10);
+		ChangeWeapon ();
+		PlayerTests.MouseAt (l.camera, enemy.transform.position);
+		Frames (2);
+		PlayerTests.Press ("Fire");
+		EngineHost.RunSeconds (2f);
+		Assert.Equal (2, ManagerWeapon.contadorGranadas);
+		Assert.True (enemy.GetComponent<Animator> ().GetBool ("dead"));
+	}
+
+	[Fact]
 	public void AGrenadeBeyondItsRangeIsRefusedWithTheErrorSound () {
 		PlayerTests.Level l = PlayerTests.BuildLevel (Vector3.zero);
 		Arsenal a = BuildArsenal (l);

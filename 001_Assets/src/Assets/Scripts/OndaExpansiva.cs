@@ -44,7 +44,7 @@ public class OndaExpansiva : MonoBehaviour
 			playerIn = true;
 		}
 
-		if (other.tag == "Enemy" || other.tag == "Objetivo Tnt" || other.tag == "ObjectGranada" || other.tag == "Barril" || other.tag == "Muro" || other.tag == "Hierba")
+		if (other.tag == "Enemy" || other.tag == "Enemy Trinchera Caseta" || other.tag == "Objetivo Tnt" || other.tag == "ObjectGranada" || other.tag == "Barril" || other.tag == "Muro" || other.tag == "Hierba")
 		{
 			if (other.tag != "Enemy Trinchera Caseta")
 			{
