@@ -43,7 +43,7 @@ public class OndaExpansivaPP : MonoBehaviour
 
 	void OnTriggerStay2D()
 	{
-		if (playerIn)
+		if (playerIn && IsInvoking("_DesactiveOndaExpansiva"))
 		{
 			CancelInvoke("_DesactiveOndaExpansiva");
 			StartCoroutine(DesactiveOndaExpansiva());
