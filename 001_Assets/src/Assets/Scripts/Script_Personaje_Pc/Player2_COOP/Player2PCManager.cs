@@ -92,12 +92,11 @@ public class Player2PCManager : MonoBehaviour {
 
 
 
-		transform.Translate (directionVector * Time.deltaTime * speed); 
-
-
 		//Cogemos la infomacion del eje X (horizontal) y del (Eje Z) vertical y se la asignamos a la varible Vector3 
 		//para que aplique la direccion a donde le estamos diciendo al movimiento del personaje.
 		directionVector = new Vector3 (axisH2, axisV2, 0f);
+
+		transform.Translate (directionVector * Time.deltaTime * speed); 
 		
 		//Si el directionVector es diferente de 0 es decir, cambiamos la posicion de estar quietos, es decir estar pulsando una tecla del teclado que sea movimiento hacia 
 		// arriba, abajo,izquierda o derecha, activaremos la animacion run.
