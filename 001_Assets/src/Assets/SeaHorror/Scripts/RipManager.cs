@@ -19,7 +19,7 @@ public class RipManager : MonoBehaviour {
 
     void RipMambo(Transform lapida)
     {
-        ripMambo = new Transform[ripMambo.Length+1];
+        System.Array.Resize(ref ripMambo, ripMambo.Length+1);
         ripMambo[ripMambo.Length - 1] = lapida;
     }
 }
