@@ -1565,7 +1565,7 @@ public class PlayerPcAnimationManager : MonoBehaviour
     }
     void MuerteCocodrilo()
     {
-        if (corazonRoto < 0)
+        if (_muerte)
         {
             cocodrilo.SendMessage("Fin");
         }
