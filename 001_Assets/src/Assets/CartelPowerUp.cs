@@ -21,8 +21,7 @@ public class CartelPowerUp : MonoBehaviour {
 	}
 	
 	void Update(){
-		colorInicio = Color.Lerp(colorInicio, colorFin, Mathf.PingPong(Time.deltaTime * smooth, 1));
-		texto.color = colorInicio;
+		texto.color = Color.Lerp(colorInicio, colorFin, Mathf.PingPong(Time.time * smooth, 1));
 	}
 
 	void NombrePowerUp(string nombre){
