@@ -11,6 +11,7 @@ public class ContadorPowerUp : MonoBehaviour {
 	{
 		contador = 10;
 		string contadorTexto = contador.ToString();
+		numeroTexto = contadorTexto;
 		texto.text = contadorTexto;
 		InvokeRepeating("Contador", 0f, 1f);
 		Invoke("CancelMetodo", 10f);
