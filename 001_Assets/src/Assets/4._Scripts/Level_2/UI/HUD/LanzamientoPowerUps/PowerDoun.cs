@@ -19,6 +19,7 @@ public class PowerDoun : MonoBehaviour {
 	void OnDisable()
 	{
 		CancelInvoke("Intermitente");
+		CancelInvoke("PitidoOn");
 	}
 
 	void PitidoOn()
