@@ -140,11 +140,11 @@ public class LivesTests : EngineTest {
 		});
 	}
 
-	// yRespawn: where the level puts Mambo back once the checkpoint is reached; at 0 he lands inside its trigger.
-	static void Checkpoint (PlayerPcAnimationManager p, float yRespawn = 1) {
+	// alturaRespawn: where the level puts Mambo back once the checkpoint is reached; at 0 he lands inside its trigger.
+	static void Checkpoint (PlayerPcAnimationManager p, float alturaRespawn = 1) {
 		GameObject respawn = new GameObject ("Respawn");
 		respawn.tag = "Respawn";
-		respawn.transform.position = new Vector3 (4, yRespawn, 0);
+		respawn.transform.position = new Vector3 (4, alturaRespawn, 0);
 		GameObject bandera = new GameObject ("CheckPoint1");
 		bandera.transform.position = new Vector3 (4, 0.5f, 0);
 		bandera.AddComponent<Animator> ();
