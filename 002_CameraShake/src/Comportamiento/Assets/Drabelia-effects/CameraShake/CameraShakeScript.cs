@@ -1,36 +1,33 @@
-using System;
+using System.Collections;
 using UnityEngine;
 
-[Serializable]
-public partial class CameraShake : MonoBehaviour
+public class CameraShake : MonoBehaviour
 {
-    public CameraShake()
-    {
-        startingShakeDistance = 0.8f;
-        decreasePercentage = 0.5f;
-        shakeSpeed = 50;
-        numberOfShakes = 10;
-        resetBeforeShacker = true;
-    }
+    public Camera cam;
+    public float startingShakeDistance = 0.8f;
+    public float decreasePercentage = 0.5f;
+    public float shakeSpeed = 50;
+    public int numberOfShakes = 10;
+    public bool resetBeforeShacker = true;
 
-    public virtual global::System.Collections.IEnumerator CameraShakeFuerte()
+    public virtual IEnumerator CameraShakeFuerte()
     {
-        float hitTime = global::UnityEngine.Time.time;
+        float hitTime = Time.time;
         float originalPosition = cam.transform.localPosition.x;
         int shake = numberOfShakes;
         float shakeDistance = startingShakeDistance;
 
         while (shake != 0)
         {
-            float timer = (global::UnityEngine.Time.time - hitTime) * shakeSpeed;
+            float timer = (Time.time - hitTime) * shakeSpeed;
 
-            float x = originalPosition - global::UnityEngine.Mathf.Sin(timer) * shakeDistance;
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            float x = originalPosition - Mathf.Sin(timer) * shakeDistance;
+            Vector3 position = cam.transform.localPosition;
             position.x = x;
             cam.transform.localPosition = position;
-            if (!(timer <= 6.2831855f))
+            if (timer > Mathf.PI * 2)
             {
-                hitTime = global::UnityEngine.Time.time;
+                hitTime = Time.time;
                 shakeDistance *= decreasePercentage;
                 shake--;
             }
@@ -40,37 +37,36 @@ public partial class CameraShake : MonoBehaviour
 
         if (resetBeforeShacker == true)
         {
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            Vector3 position = cam.transform.localPosition;
             position.x = 0;
             cam.transform.localPosition = position;
         }
         else
         {
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            Vector3 position = cam.transform.localPosition;
             position.x = originalPosition;
             cam.transform.localPosition = position;
         }
     }
 
-    public virtual global::System.Collections.IEnumerator CameraShakeMedio()
+    public virtual IEnumerator CameraShakeMedio()
     {
-        float hitTime = global::UnityEngine.Time.time;
+        float hitTime = Time.time;
         float originalPosition = cam.transform.localPosition.x;
         int shake = numberOfShakes;
-        float shakeDistance = startingShakeDistance;
-        shakeDistance = 0.4f;
+        float shakeDistance = 0.4f;
 
         while (shake != 0)
         {
-            float timer = (global::UnityEngine.Time.time - hitTime) * shakeSpeed;
+            float timer = (Time.time - hitTime) * shakeSpeed;
 
-            float x = originalPosition + global::UnityEngine.Mathf.Sin(timer) * shakeDistance;
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            float x = originalPosition + Mathf.Sin(timer) * shakeDistance;
+            Vector3 position = cam.transform.localPosition;
             position.x = x;
             cam.transform.localPosition = position;
-            if (!(timer <= 6.2831855f))
+            if (timer > Mathf.PI * 2)
             {
-                hitTime = global::UnityEngine.Time.time;
+                hitTime = Time.time;
                 shakeDistance *= decreasePercentage;
                 shake--;
             }
@@ -80,13 +76,13 @@ public partial class CameraShake : MonoBehaviour
 
         if (resetBeforeShacker == true)
         {
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            Vector3 position = cam.transform.localPosition;
             position.x = 0;
             cam.transform.localPosition = position;
         }
         else
         {
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            Vector3 position = cam.transform.localPosition;
             position.x = originalPosition;
             cam.transform.localPosition = position;
         }
@@ -102,25 +98,24 @@ public partial class CameraShake : MonoBehaviour
         resetBeforeShacker = false;
     }
 
-    public virtual global::System.Collections.IEnumerator CameraShakeDebil()
+    public virtual IEnumerator CameraShakeDebil()
     {
-        float hitTime = global::UnityEngine.Time.time;
+        float hitTime = Time.time;
         float originalPosition = cam.transform.localPosition.x;
         int shake = numberOfShakes;
-        float shakeDistance = startingShakeDistance;
-        shakeDistance = 0.15f;
+        float shakeDistance = 0.15f;
 
         while (shake != 0)
         {
-            float timer = (global::UnityEngine.Time.time - hitTime) * shakeSpeed;
+            float timer = (Time.time - hitTime) * shakeSpeed;
 
-            float x = originalPosition - global::UnityEngine.Mathf.Sin(timer) * shakeDistance;
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            float x = originalPosition - Mathf.Sin(timer) * shakeDistance;
+            Vector3 position = cam.transform.localPosition;
             position.x = x;
             cam.transform.localPosition = position;
-            if (!(timer <= 6.2831855f))
+            if (timer > Mathf.PI * 2)
             {
-                hitTime = global::UnityEngine.Time.time;
+                hitTime = Time.time;
                 shakeDistance *= decreasePercentage;
                 shake--;
             }
@@ -130,36 +125,35 @@ public partial class CameraShake : MonoBehaviour
 
         if (resetBeforeShacker == true)
         {
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            Vector3 position = cam.transform.localPosition;
             position.x = 0;
             cam.transform.localPosition = position;
         }
         else
         {
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            Vector3 position = cam.transform.localPosition;
             position.x = originalPosition;
             cam.transform.localPosition = position;
         }
     }
-    public virtual global::System.Collections.IEnumerator CameraShakeEffect()
+    public virtual IEnumerator CameraShakeEffect()
     {
-        float hitTime = global::UnityEngine.Time.time;
+        float hitTime = Time.time;
         float originalPosition = cam.transform.localPosition.x;
         int shake = numberOfShakes;
-        float shakeDistance = startingShakeDistance;
-        shakeDistance = 0.025f;
+        float shakeDistance = 0.025f;
 
         while (shake != 0)
         {
-            float timer = (global::UnityEngine.Time.time - hitTime) * shakeSpeed;
+            float timer = (Time.time - hitTime) * shakeSpeed;
 
-            float x = originalPosition - global::UnityEngine.Mathf.Sin(timer) * shakeDistance;
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            float x = originalPosition - Mathf.Sin(timer) * shakeDistance;
+            Vector3 position = cam.transform.localPosition;
             position.x = x;
             cam.transform.localPosition = position;
-            if (!(timer <= 6.2831855f))
+            if (timer > Mathf.PI * 2)
             {
-                hitTime = global::UnityEngine.Time.time;
+                hitTime = Time.time;
                 shakeDistance *= decreasePercentage;
                 shake--;
             }
@@ -169,13 +163,13 @@ public partial class CameraShake : MonoBehaviour
 
         if (resetBeforeShacker == true)
         {
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            Vector3 position = cam.transform.localPosition;
             position.x = 0;
             cam.transform.localPosition = position;
         }
         else
         {
-            global::UnityEngine.Vector3 position = cam.transform.localPosition;
+            Vector3 position = cam.transform.localPosition;
             position.x = originalPosition;
             cam.transform.localPosition = position;
         }
