@@ -566,8 +566,7 @@ public class EnemyRespawn : MonoBehaviour {
 		} else {
 			GameObject newBullet = Instantiate (enemyBullet, new Vector2 (transform.position.x, transform.position.y), Quaternion.identity) as GameObject;
 			newBullet.SendMessage ("ChangeTarget", siguienteWaypoint); // el GameObject Se reposiciona el siguiente waypoint
-			int cad = 1;
-			Invoke ("_disparandoFalse", cad);
+			Invoke ("_disparandoFalse", 1);
 		}
 
 	}

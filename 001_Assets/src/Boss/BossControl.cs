@@ -25,7 +25,7 @@ public class BossControl : MonoBehaviour
     {
         if (!activarPuertas && other.tag == "Player")
         {
-            for (int i = 0; i < puertasRespawn.LongLength; i++)
+            for (int i = 0; i < puertasRespawn.Length; i++)
             {
                 puertasRespawn[i].SendMessage("InstanciarEnemyRespawn");
             }

@@ -7,7 +7,7 @@ public class ImageFadeEffectTime : MonoBehaviour
 	Image imagen;
 	public float rate = 1.0f;
 	void Awake(){
-		imagen = (Image) GetComponent<Image>();
+		imagen = GetComponent<Image>();
 
 		InvokeRepeating ("FadeIn", 0, rate);
 
@@ -18,8 +18,8 @@ public class ImageFadeEffectTime : MonoBehaviour
 
 
 		if ( imagen.canvasRenderer.GetAlpha()!=0) {
-			float temp = imagen.canvasRenderer.GetAlpha ();
-			imagen.canvasRenderer.SetAlpha (temp);
+			float alpha = imagen.canvasRenderer.GetAlpha ();
+			imagen.canvasRenderer.SetAlpha (alpha);
 			imagen.CrossFadeAlpha (0f, 0.1f, false);
 		}
 

@@ -15,7 +15,7 @@ public class IAPuertaRespawn : MonoBehaviour {
 	public GameObject ondaExpansivaPP;
 	public Transform[] EnemyRespawn;
 	private GameObject barraDamage;
-	private int contador2;
+	private int contadorEnemy;
 	public int numeroEnemigos=6;
 
 
@@ -35,7 +35,7 @@ public class IAPuertaRespawn : MonoBehaviour {
 
 		barraDamage = transform.FindChild ("Barra Damage").gameObject;
 
-		contador2 = 0;
+		contadorEnemy = 0;
 	
 		if (!VariablesGlobales.easy) {
 			numeroEnemigos = numeroEnemigos * 2;
@@ -66,10 +66,10 @@ public class IAPuertaRespawn : MonoBehaviour {
 
 	void InstanciarEnemyRespawn(){
 
-		if (contador2 < numeroEnemigos) {
+		if (contadorEnemy < numeroEnemigos) {
 			StartCoroutine (Instanciar ());
 
-			contador2 += 1;
+			contadorEnemy += 1;
 		}
 	}
 
