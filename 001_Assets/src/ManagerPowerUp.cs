@@ -39,9 +39,9 @@ public class ManagerPowerUp : MonoBehaviour {
         }
     }
     
-    void GestionHueco(string powerUp2, int huecoN)
+    void GestionHueco(string powerUp, int huecoN)
     {
-        switch (powerUp2)
+        switch (powerUp)
         {
             case "invulnerable":
                 huecosImage[huecoN].SendMessage("ActivarAnimador", 3);
@@ -57,8 +57,8 @@ public class ManagerPowerUp : MonoBehaviour {
         }
 
         fondoPowerUp.SetActive(true);
-        cartelPowerUp.SendMessage("NombrePowerUp", powerUp2);
-        huecos[huecoN].SendMessage("GestionarPowerUpOn", powerUp2);
+        cartelPowerUp.SendMessage("NombrePowerUp", powerUp);
+        huecos[huecoN].SendMessage("GestionarPowerUpOn", powerUp);
     }
 
     void LiberarHueco(int liberarHueco)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 public class CartelPowerUp : MonoBehaviour {
@@ -8,7 +7,6 @@ public class CartelPowerUp : MonoBehaviour {
 	public float smooth = 1;
 	public Color colorInicio;
 	public Color colorFin;
-	private static Dictionary<string, int> ep;
 
 	
 	void OnEnable () {		

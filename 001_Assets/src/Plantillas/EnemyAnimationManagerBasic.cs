@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class EnemyAnimationManagerBasic : MonoBehaviour
@@ -51,9 +50,6 @@ public class EnemyAnimationManagerBasic : MonoBehaviour
 
     //No Muerte
     private bool noMuerte;
-
-    //Misiles No Mortales
-    private static Dictionary<string, int> em; //Creador de Diccionair
 
     //Altura de Talk
     public float altura = 1.25f;

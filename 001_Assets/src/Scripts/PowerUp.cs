@@ -52,10 +52,10 @@ public class PowerUp : MonoBehaviour {
 
 
 	void Awake(){
-		if (!(bool)canvasPowerUp) {
+		if (!canvasPowerUp) {
 			Debug.Log ("Añade Canvas PowerUp de GUICamera a Caja PowerUp");
 		}
-		if (!(bool)huecoDisponible[0]) {
+		if (!huecoDisponible[0]) {
 			Debug.Log ("Añade las Imagenes de Canvas PowerUp de GUICamera a Caja PowerUp");
 		}
 		hecho = false;

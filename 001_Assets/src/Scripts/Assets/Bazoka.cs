@@ -23,8 +23,7 @@ public class Bazoka : MonoBehaviour
         SPR = GetComponent<SpriteRenderer>();
         animador = GetComponent<Animator>();
 
-        Vector2 dir = Rifle2D.mouseScreenPosition;
-        target = dir;
+        target = Rifle2D.mouseScreenPosition;
         Vector2 directionOfGo = target - (Vector2)transform.position;
         transform.right = directionOfGo.normalized;
         distan = Vector2.Distance(target, transform.position);

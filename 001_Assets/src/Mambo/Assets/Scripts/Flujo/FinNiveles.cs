@@ -11,8 +11,7 @@ public class FinNiveles : MonoBehaviour {
 
 	void Awake(){
        
-        string leveler = SceneManager.GetActiveScene().name;
-        switch (leveler) {
+        switch (SceneManager.GetActiveScene().name) {
             case "Nivel 1":
                 imageNivel[0].gameObject.SetActive(true);
                 n = 0;
