@@ -30,9 +30,9 @@ public class EnemyTanqueAnimationManager : MonoBehaviour {
 			enemyRotation = transform.FindChild("Enemy Tanque Rotacion Fire").gameObject;
 		}
 		enemyAnimador.SetFloat ("rotacion", 8);
-        float theScale = explosion.volume;
-        float theScale1 = theScale * PlayerPrefs.GetFloat("fx");
-        explosion.volume = theScale1;
+        float volumen = explosion.volume;
+        float volumenFx = volumen * PlayerPrefs.GetFloat("fx");
+        explosion.volume = volumenFx;
 		
 	}
 

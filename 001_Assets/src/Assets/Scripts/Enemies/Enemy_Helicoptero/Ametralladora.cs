@@ -17,9 +17,7 @@ public class Ametralladora : MonoBehaviour
 
 		int time = Random.Range(2, 5);
 		
-		float convertirTime = time;
-		
-		InvokeRepeating("EnviarDestino", 2, convertirTime);
+		InvokeRepeating("EnviarDestino", 2, time);
 	}
 	
 	void EnviarDestino()

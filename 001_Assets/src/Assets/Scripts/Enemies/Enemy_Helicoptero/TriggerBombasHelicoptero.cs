@@ -9,7 +9,7 @@ public class TriggerBombasHelicoptero : MonoBehaviour
 
 	void Awake ()
 	{
-		rifle2D = (GameObject) GameObject.FindWithTag("PlayerWeapon");
+		rifle2D = GameObject.FindWithTag("PlayerWeapon");
 
 		hecho = false;
 	}

@@ -118,7 +118,6 @@ public class IAEnemyPatrol : MonoBehaviour {
 			else if (player.GetComponent<Collider> () != hit.collider)
 			{
 				
-				float distanciaCaminada = Vector3.Distance (transform.position, hit.transform.position);
 				transform.position += Direccion * Time.deltaTime;
 			}
 		}
