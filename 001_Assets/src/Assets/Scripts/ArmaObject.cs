@@ -114,24 +114,24 @@ public class ArmaObject : MonoBehaviour {
         {
 
             case 1:
-                string numero1 = ManagerWeapon.contadorGranadas.ToString();
+                string numeroGranadas = ManagerWeapon.contadorGranadas.ToString();
          
 
-                texto.text = numero1;
+                texto.text = numeroGranadas;
                 break;
 
             case 2:
-                string numero2 = ManagerWeapon.contadorTnt.ToString();
+                string numeroTnt = ManagerWeapon.contadorTnt.ToString();
          
 
-                texto.text = numero2;
+                texto.text = numeroTnt;
                 break;
 
             case 3:
-                string numero3 = ManagerWeapon.contadorBazoka.ToString();
+                string numeroBazoka = ManagerWeapon.contadorBazoka.ToString();
            
 
-                texto.text = numero3;
+                texto.text = numeroBazoka;
                 break;
 
         }

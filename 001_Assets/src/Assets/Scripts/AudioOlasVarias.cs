@@ -9,9 +9,9 @@ public class AudioOlasVarias : MonoBehaviour {
 		InvokeRepeating ("OlasPlay", 0.2f, 2.6f);
 	}
 	void OlasPlay () {
-		int existencia = UnityEngine.Random.Range(0, clipOlasVarias.Length);
+		int opcion = UnityEngine.Random.Range(0, clipOlasVarias.Length);
 
-		olasVarias.clip = clipOlasVarias[existencia];
+		olasVarias.clip = clipOlasVarias[opcion];
 		olasVarias.Play ();
 	}
 }

@@ -73,7 +73,7 @@ public class CanvasAudio : MonoBehaviour {
         volumenFx = PlayerPrefs.GetFloat("fx");
 
         float entero = volumenMusic * 10;
-        float entero2 = volumenFx * 10;
+        float enteroFx = volumenFx * 10;
 
         volumenNumeroMusic = Mathf.RoundToInt(entero);
         textoMusic.text = volumenNumeroMusic.ToString();
@@ -90,7 +90,7 @@ public class CanvasAudio : MonoBehaviour {
 
         }
 
-        volumenNumeroFx = Mathf.RoundToInt(entero2);
+        volumenNumeroFx = Mathf.RoundToInt(enteroFx);
 
         if (volumenNumeroFx > 0)
         {

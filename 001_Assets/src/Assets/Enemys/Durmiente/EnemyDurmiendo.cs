@@ -38,7 +38,6 @@ public class EnemyDurmiendo : MonoBehaviour
 				if (!__muerteEnemy) {
 						gameObject.tag = "Finish";
 						ronquido.loop = false;
-						ronquido.loop = false;
 						ronquido.Stop ();
 						int opcion = Random.Range (0, clipMuerteAudio.Length);
 						muerteAudio.clip = clipMuerteAudio [opcion];
