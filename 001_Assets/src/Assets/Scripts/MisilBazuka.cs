@@ -11,9 +11,8 @@ public class MisilBazuka : MonoBehaviour
 	{
 		valor = Random.Range(0, valor);
 
-		float valorFloat = (valor);
 		animador = GetComponent<Animator>();
-		animador.SetFloat("valor",valorFloat);
+		animador.SetFloat("valor",valor);
 	}
 
 }

@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class MontaniaCollider : MonoBehaviour
 {
-	Collider2D other;
+	Collider2D _collider;
 
 	void Awake()
 	{
-		other = GetComponent<Collider2D>();
+		_collider = GetComponent<Collider2D>();
 	}
 
 	void ExplosionPuerta()
 	{
-		other.enabled = false;
+		_collider.enabled = false;
 	}
 }

@@ -52,8 +52,8 @@ public class Palmeras : MonoBehaviour
 		palmeraAnimator.SetBool("palmera", true);
 		animandoPalmera = true;
 
-		float i = Random.Range(1.9f, 3.1f);
-		Invoke("resetearSpeed", i);
+		float tiempo = Random.Range(1.9f, 3.1f);
+		Invoke("resetearSpeed", tiempo);
 	}
 
 	void resetearSpeed()

@@ -60,12 +60,12 @@ public class SolParallax : MonoBehaviour {
             {
                 float inputRewired = playerRewired.GetAxisRaw("Vertical");
 
-                for (int i = 0; i < (int)(speedMontaña.Length); i++)
+                for (int i = 0; i < speedMontaña.Length; i++)
                 {
                     speedRelativa[i] = speedMontaña[i] * inputRewired;
                 }
 
-                for (int i = 0; i < (int)(tramoMontaña.Length); i++)
+                for (int i = 0; i < tramoMontaña.Length; i++)
                 {
 
                     tramoMontaña[i].Translate(Vector2.down * Time.deltaTime * speedRelativa[i]);
@@ -76,7 +76,7 @@ public class SolParallax : MonoBehaviour {
 
         if (respawnMinimo)
         {
-            for (int i = 0; i < (int)(tramoMontaña.Length); i++)
+            for (int i = 0; i < tramoMontaña.Length; i++)
             {
 
                 tramoMontaña[i].Translate(Vector2.down * Time.deltaTime * 10.0f);
@@ -92,8 +92,8 @@ public class SolParallax : MonoBehaviour {
         parallaxMontaña = valor;
     }
 
-    void NoParallaxMontaña( bool valor2)
+    void NoParallaxMontaña( bool valor)
     {
-        parallaxMontaña = valor2;
+        parallaxMontaña = valor;
     }
 }

@@ -175,7 +175,7 @@ public class TanquePro : MonoBehaviour {
                     
                     vida++;
                     barraDamage.SendMessage("BarraDamageBullet", vida);
-                    SPR.color = new Color(1, (float)(0.9), (float)(0.9), 1);
+                    SPR.color = new Color(1, 0.9f, 0.9f, 1);
                     t = 0.7f;
                     dañoRojo = true;
             }

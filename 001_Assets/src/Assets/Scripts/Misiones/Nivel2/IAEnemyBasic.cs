@@ -82,7 +82,6 @@ public class IAEnemyBasic : MonoBehaviour {
             else if (objetivo.GetComponent<Collider>() != hit.collider)
             {
 
-                float distance = Vector3.Distance(transform.position, hit.transform.position);
                 transform.position += Direccion * Time.deltaTime;
             }
 

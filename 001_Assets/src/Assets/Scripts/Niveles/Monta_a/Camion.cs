@@ -24,7 +24,7 @@ public class Camion : MonoBehaviour
 
 	private bool __enemyDead;
 	public bool run;
-	private int n;//Variable que indicar el siguiente waypoint
+	private int indiceWaypoint;//Variable que indicar el siguiente waypoint
 	private bool instanciar;
 	private bool ondaExpansiva;
 	public float alerta;
@@ -57,7 +57,7 @@ public class Camion : MonoBehaviour
 
 		}
 
-		n = 0;
+		indiceWaypoint = 0;
 
 		//Localizamos el jugador
 		player = GameObject.FindWithTag ("Player").transform;
@@ -82,9 +82,9 @@ public class Camion : MonoBehaviour
 
 			//comprobamos proximidad del objetivo al waypoint para lanzar otro
 			if (!estatico) {	
-				if (Vector2.Distance (camion.position, way [n].position) > 0.2f) {
+				if (Vector2.Distance (camion.position, way [indiceWaypoint].position) > 0.2f) {
 
-					camion.position = Vector2.MoveTowards (camion.position, way [n].position, Time.deltaTime * speed);
+					camion.position = Vector2.MoveTowards (camion.position, way [indiceWaypoint].position, Time.deltaTime * speed);
 					if (runAudio.pitch < 2.4f) {
 						runAudio.pitch += Time.deltaTime*4;
 					}
@@ -147,16 +147,16 @@ public class Camion : MonoBehaviour
 
 	//Suma las vueltas de los waypoint
 	void SumarN(){
-		if (n >= way.Length-1) {
-			n = 0;
+		if (indiceWaypoint >= way.Length-1) {
+			indiceWaypoint = 0;
 
 		} else {
-			n++;
+			indiceWaypoint++;
 		}
 
 
 		//segun el waypoint invierte la escala del camion
-		if(invertir[n]){
+		if(invertir[indiceWaypoint]){
 			if(transform.localScale.x>0){
 				Vector3 escala = transform.localScale;
 				escala.x *= -1;
