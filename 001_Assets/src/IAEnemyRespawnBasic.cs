@@ -68,7 +68,6 @@ private void comprobarPlayerView()
 
 		else if(player.GetComponent<Collider>()!= hit.collider)
 		{
-			float dist = Vector3.Distance(transform.position, hit.transform.position);
 			transform.position += Direccion * Time.deltaTime; 
 		}
 	}

@@ -16,9 +16,9 @@ public class BotonMoviles : MonoBehaviour
     void SpriteAk47 ()
     {
         imagenArma.sprite = ak47[0];
-        SpriteState sptm = new SpriteState();
-        sptm.pressedSprite = ak47[1];
-        botonArma.spriteState = sptm;
+        SpriteState estadoSprite = new SpriteState();
+        estadoSprite.pressedSprite = ak47[1];
+        botonArma.spriteState = estadoSprite;
     }
 
 }

@@ -1362,8 +1362,8 @@ public class PlayerPcAnimationManager : MonoBehaviour
                         }
                     }
 
-                    int VaraibleCasting = UnityEngine.Random.Range(0, muertesVarias.Length);
-                    muerteAudio.clip = muertesVarias[VaraibleCasting];
+                    int muerteRandom = UnityEngine.Random.Range(0, muertesVarias.Length);
+                    muerteAudio.clip = muertesVarias[muerteRandom];
                     if (!muerteAudio.isPlaying)
                     {
                         muerteAudio.Play();
